@@ -3,6 +3,7 @@ using dordeRa.Forms;
 using dordeRa.Methods;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
@@ -79,6 +80,9 @@ namespace dordeRa
         //метод обновления
         async private void UpdateVersion()
         {
+            // WriteLogs invokes on the log box, which needs its window: wait until the form shows.
+            while (!TextBoxLogs.IsHandleCreated) Thread.Sleep(100);
+            await updaterService.CheckUpdate(ConfigurationManager.AppSettings["UpdateUrl"], Application.ProductVersion);
         }
 
         //проверка обновления
