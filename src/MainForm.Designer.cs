@@ -71,7 +71,7 @@ namespace dordeRa
             // 
             this.ButtonOpenBase.Location = new System.Drawing.Point(258, 20);
             this.ButtonOpenBase.Name = "ButtonOpenBase";
-            this.ButtonOpenBase.Size = new System.Drawing.Size(42, 21);
+            this.ButtonOpenBase.Size = new System.Drawing.Size(42, 23);
             this.ButtonOpenBase.TabIndex = 4;
             this.ButtonOpenBase.Text = "Open";
             this.ButtonOpenBase.UseVisualStyleBackColor = true;

@@ -371,17 +371,16 @@ namespace dordeRa.Methods
                                     result += sqlCom.ExecuteNonQuery();
                                 }
                             }
-                            // This check runs inside the loop, so a message is sent after every
-                            // record rather than once at the end. result is cumulative, so after
-                            // the first successful update every later message reports success.
-                            if (result > 0)
-                            {
-                                Notify?.Invoke(true, String.Format(rm_language.GetString("TextFixExecute", CultureInfo.InvariantCulture), (198)));
-                            }
-                            else
-                            {
-                                Notify?.Invoke(true, rm_language.GetString("TextNumbersNotFoundQueue", CultureInfo.InvariantCulture));
-                            }
+                        }
+                        // result adds up the rows changed across all updates, so one report is
+                        // sent after the loop.
+                        if (result > 0)
+                        {
+                            Notify?.Invoke(true, String.Format(rm_language.GetString("TextFixExecute", CultureInfo.InvariantCulture), (198)));
+                        }
+                        else
+                        {
+                            Notify?.Invoke(true, rm_language.GetString("TextNumbersNotFoundQueue", CultureInfo.InvariantCulture));
                         }
                     }
                     catch (Exception ex)
@@ -1857,6 +1856,7 @@ namespace dordeRa.Methods
         {
             Notify?.Invoke(true, rm_language.GetString("FixService", CultureInfo.InvariantCulture));
             int count = 0;
+            int saved = 0;
             bool msg = false;
             foreach (EntityFront order in orders)
             {
@@ -1909,9 +1909,7 @@ namespace dordeRa.Methods
                         }
                     }
                 }
-                // From this point count is reused as a counter of saved orders. It is reset per
-                // order, so the telemetry value sent below is at most 1.
-                count = 0;
+                // saved counts the orders written back over the whole list.
                 if (!order.getCorrectXml())
                 {
                     order.setXml(doc.OuterXml);
@@ -1927,7 +1925,7 @@ namespace dordeRa.Methods
                             sqlCom.Parameters.Add(Xml);
                             sqlCon.Open();
                             sqlCom.ExecuteNonQuery();
-                            count++;
+                            saved++;
                         }
                     }
                 }               
@@ -1935,7 +1933,7 @@ namespace dordeRa.Methods
             if (msg)
             {
                 Notify?.Invoke(true, rm_language.GetString("FixServiceFinish", CultureInfo.InvariantCulture));
-                TelemetryNotify?.Invoke("FixingTwoRunningServicesInOneOrder", String.Format("{0}", count));
+                TelemetryNotify?.Invoke("FixingTwoRunningServicesInOneOrder", String.Format("{0}", saved));
             }
             else
             {
@@ -2391,19 +2389,19 @@ namespace dordeRa.Methods
                 doc.LoadXml(order.getXml());
                 foreach (XmlElement temp in doc)
                 {
-                    foreach (XmlElement element in temp)
+                    // The children are walked from a copy, because removing the current child
+                    // would end a walk of the live list.
+                    foreach (XmlElement element in temp.ChildNodes.OfType<XmlElement>().ToList())
                     {
                         if (element.Name == "reserveId")
                         {
-                            // Removal happens while iterating the root's children. A second
-                            // reserveId directly after the first might be skipped.
                             temp.RemoveChild(element);
                         }
                     }
                 }
                 foreach (XmlElement temp in doc)
                 {
-                    foreach (XmlElement element in temp)
+                    foreach (XmlElement element in temp.ChildNodes.OfType<XmlElement>().ToList())
                     {
                         if (element.Name == "waiter")
                         {
