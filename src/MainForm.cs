@@ -8,6 +8,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Resources;
 using System.Text;
 using System.Threading;
@@ -189,7 +190,9 @@ namespace dordeRa
             //если мы пытаемся выбрать метод из cheklistbox - снимаем с всех выделений методов в нём
             if (e.NewValue == CheckState.Checked)
             {
-                foreach (int index in clb.CheckedIndices)
+                // The indices are walked from a copy: under Mono the collection is live, and
+                // unchecking an item while walking it would end the walk with an exception.
+                foreach (int index in clb.CheckedIndices.Cast<int>().ToList())
                 {
                     if (index != e.Index) { clb.SetItemChecked(index, false); }
                 }
@@ -562,8 +565,8 @@ namespace dordeRa
             else
             {
                 // Under .NET Framework, Process.Start with a link opens it in the default browser
-                // through the shell.
-                Process.Start(tempMethod.getUrlMethod());
+                // through the shell; OpenLink hands it to xdg-open under Mono on Linux.
+                OpenLink(tempMethod.getUrlMethod());
                 DiscriptionButton.Text = rm_language.GetString("DiscriptionButton", CultureInfo.InvariantCulture);
                 DiscriptionButton.BackColor = System.Drawing.SystemColors.Control;
             }
@@ -697,7 +700,7 @@ namespace dordeRa
             //если мы пытаемся выбрать метод из cheklistbox - снимаем с всех выделений методов в нём
             if (e.NewValue == CheckState.Checked)
             {
-                foreach (int index in clb.CheckedIndices)
+                foreach (int index in clb.CheckedIndices.Cast<int>().ToList())
                 {
                     if (index != e.Index) { clb.SetItemChecked(index, false); }
                 }
@@ -730,7 +733,16 @@ namespace dordeRa
         private void abouteToolStripMenuItem_Click(object sender, EventArgs e)
         {
             //отображаем страницу на основе выбранной локализации
-            Process.Start(LocalizationUrl.getTextUrliikoForntTools(culture));
+            OpenLink(LocalizationUrl.getTextUrliikoForntTools(culture));
+        }
+
+        // Mono on Linux does not open a link given to Process.Start, so there it goes to xdg-open.
+        private static void OpenLink(string url)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", url);
+            else
+                Process.Start(url);
         }
 
         //вывод списка изменений
