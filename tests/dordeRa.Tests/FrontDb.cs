@@ -75,6 +75,22 @@ namespace dordeRa.Tests
             return (string)Rows("SELECT [Xml] FROM [UploadQueue] WHERE [Index] = " + index)[0][0];
         }
 
+        /// <summary>Each row of the query as its values joined by "|" (NULL gives "").</summary>
+        public List<string> Lines(string sql)
+        {
+            return Rows(sql).ConvertAll(row => String.Join("|", row));
+        }
+
+        public void Front(string id, string type, string xml)
+        {
+            Execute("INSERT INTO [FrontEntities] ([Id],[Type],[Xml]) VALUES (@p0,@p1,@p2)", id, type, xml);
+        }
+
+        public string FrontXml(string id)
+        {
+            return (string)Rows("SELECT [Xml] FROM [FrontEntities] WHERE [Id] = '" + id + "'")[0][0];
+        }
+
         public void Dispose()
         {
             SQLiteConnection.ClearAllPools();
