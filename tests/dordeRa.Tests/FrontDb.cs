@@ -4,6 +4,10 @@ using System.Data.SQLite;
 using System.IO;
 using System.Resources;
 using dordeRa.Methods;
+using Xunit;
+
+// Mono's runtime crashed now and then when test classes started in parallel.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace dordeRa.Tests
 {
