@@ -2391,7 +2391,7 @@ namespace dordeRa.Methods
                 {
                     // The children are walked from a copy, because removing the current child
                     // would end a walk of the live list.
-                    foreach (XmlElement element in temp.ChildNodes.OfType<XmlElement>().ToList())
+                    foreach (XmlElement element in temp.ChildNodes.Cast<XmlElement>().ToList())
                     {
                         if (element.Name == "reserveId")
                         {
@@ -2401,7 +2401,7 @@ namespace dordeRa.Methods
                 }
                 foreach (XmlElement temp in doc)
                 {
-                    foreach (XmlElement element in temp.ChildNodes.OfType<XmlElement>().ToList())
+                    foreach (XmlElement element in temp.ChildNodes.Cast<XmlElement>().ToList())
                     {
                         if (element.Name == "waiter")
                         {
