@@ -2140,7 +2140,9 @@ namespace dordeRa.Methods
                                     GroupModifities = new List<GroupModifity>();
                                     if (item1.Name == "fixedGroupModifiers")
                                     {
-                                        foreach (XmlElement fixedGroupModifiers in item1)
+                                        // The entries are walked from a copy, because removing the
+                                        // current entry would end a walk of the live list.
+                                        foreach (XmlElement fixedGroupModifiers in item1.ChildNodes.Cast<XmlElement>().ToList())
                                         {
                                             bool FlagSave = false;
                                             foreach (XmlElement GroupModifiers in fixedGroupModifiers)
@@ -2179,9 +2181,6 @@ namespace dordeRa.Methods
                                             }
                                             if (FlagSave == true)
                                             {
-                                                // The entry is removed during the foreach over its
-                                                // own siblings. This can skip the entry that
-                                                // follows, and a further run of the job picks it up.
                                                 item1.RemoveChild(fixedGroupModifiers);
                                                 s.setFalseCorrectXml();
                                             }

@@ -99,6 +99,22 @@ namespace dordeRa.Tests
             }
         }
 
+        [Fact]
+        public void Job14RemovesEveryRepeatedFixedGroupModifierOfAnOrderItemInOneRun()
+        {
+            using (FrontDb db = new FrontDb())
+            {
+                db.Front("O6", Order, "<r eid=\"o6\"><items><i eid=\"m1\"><amount>1</amount><fixedGroupModifiers>" +
+                    "<i><productGroup>G1</productGroup></i><i><productGroup>G1</productGroup></i>" +
+                    "<i><productGroup>G2</productGroup></i><i><productGroup>G2</productGroup></i></fixedGroupModifiers></i></items><waiter>W1</waiter></r>");
+                db.Fix.Job14("en", db.Path, FrontDb.En);
+                Assert.Equal(new[] { "G1", "G2" }, Regex.Matches(db.FrontXml("O6"), "<productGroup>(.*?)</productGroup>").Cast<Match>().Select(m => m.Groups[1].Value).ToArray());
+                Assert.Contains(FrontDb.Text("FixOrderDublicateGroupModifier", "O6"), db.Messages);
+                Assert.Contains(FrontDb.Text("FoundOrderDublicateGroupModifier", 1), db.Messages);
+                Assert.Equal(new[] { "FoundOrderDublicateGroupModifier=1" }, db.Telemetry);
+            }
+        }
+
         private static string ServiceOrder(string eid, string itemEid, params string[] startTimes)
         {
             string entries = string.Concat(startTimes.Select(t => "<i><startTime>" + t + "</startTime></i>"));
