@@ -70,8 +70,8 @@ namespace dordeRa.Tests
                 db.Front("O1", Order, ServiceOrder("o1", "s1", "10:00", "11:00"));
                 db.Front("O2", Order, ServiceOrder("o2", "s2", "12:00", "13:00", "14:00"));
                 db.Fix.Job14("en", db.Path, FrontDb.En);
-                Assert.Equal(new[] { "10:00" }, StartTimes(db.FrontXml("O1")));
-                Assert.Equal(new[] { "12:00" }, StartTimes(db.FrontXml("O2")));
+                Assert.Equal(new[] { "10:00" }, TagValues(db.FrontXml("O1"), "startTime"));
+                Assert.Equal(new[] { "12:00" }, TagValues(db.FrontXml("O2"), "startTime"));
                 Assert.Contains(FrontDb.Text("TextServiceSearch", "O1", 2), db.Messages);
                 Assert.Contains(FrontDb.Text("TextServiceSearch", "O2", 3), db.Messages);
                 Assert.Contains(FrontDb.Text("TextFixService", "O1"), db.Messages);
@@ -108,7 +108,7 @@ namespace dordeRa.Tests
                     "<i><productGroup>G1</productGroup></i><i><productGroup>G1</productGroup></i>" +
                     "<i><productGroup>G2</productGroup></i><i><productGroup>G2</productGroup></i></fixedGroupModifiers></i></items><waiter>W1</waiter></r>");
                 db.Fix.Job14("en", db.Path, FrontDb.En);
-                Assert.Equal(new[] { "G1", "G2" }, Regex.Matches(db.FrontXml("O6"), "<productGroup>(.*?)</productGroup>").Cast<Match>().Select(m => m.Groups[1].Value).ToArray());
+                Assert.Equal(new[] { "G1", "G2" }, TagValues(db.FrontXml("O6"), "productGroup"));
                 Assert.Contains(FrontDb.Text("FixOrderDublicateGroupModifier", "O6"), db.Messages);
                 Assert.Contains(FrontDb.Text("FoundOrderDublicateGroupModifier", 1), db.Messages);
                 Assert.Equal(new[] { "FoundOrderDublicateGroupModifier=1" }, db.Telemetry);
@@ -122,9 +122,9 @@ namespace dordeRa.Tests
                 "\"><rateScheduleEntries>" + entries + "</rateScheduleEntries></i></items><waiter>W1</waiter></r>";
         }
 
-        private static string[] StartTimes(string xml)
+        private static string[] TagValues(string xml, string tag)
         {
-            return Regex.Matches(xml, "<startTime>(.*?)</startTime>").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+            return Regex.Matches(xml, "<" + tag + ">(.*?)</" + tag + ">").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
         }
     }
 }
