@@ -103,6 +103,7 @@ namespace dordeRa
             this.TabControlFixs.SelectedIndex = 0;
             this.TabControlFixs.Size = new System.Drawing.Size(307, 251);
             this.TabControlFixs.TabIndex = 1;
+            this.TabControlFixs.SelectedIndexChanged += new System.EventHandler(this.TabControlFixs_SelectedIndexChanged);
             // 
             // TabFixQueue
             // 

@@ -416,7 +416,7 @@ namespace dordeRa
                 {
                     if (CheckedListBoxFixQueue.GetItemCheckState(i) == CheckState.Checked)
                     {
-                        this.Invoke((MethodInvoker)(() => NameMethods = CheckedListBoxFixQueue.Text));  //берём название выбранного метода через безопасный кросс-тред
+                        this.Invoke((MethodInvoker)(() => NameMethods = CheckedListBoxFixQueue.Items[i].ToString()));  //берём название выбранного метода через безопасный кросс-тред
                     }
                 }
 
@@ -441,7 +441,7 @@ namespace dordeRa
                 {
                     if (CheckedListBoxFixBase.GetItemCheckState(i) == System.Windows.Forms.CheckState.Checked)
                     {
-                        this.Invoke((MethodInvoker)(() => NameMethods = CheckedListBoxFixBase.Text));  //берём название выбранного метода через безопасный кросс-тред
+                        this.Invoke((MethodInvoker)(() => NameMethods = CheckedListBoxFixBase.Items[i].ToString()));  //берём название выбранного метода через безопасный кросс-тред
                     }
                 }
 
@@ -498,7 +498,7 @@ namespace dordeRa
                 {
                     if (CheckedListBoxFixQueue.GetItemCheckState(i) == CheckState.Checked)
                     {
-                        this.Invoke((MethodInvoker)(() => NameMethods = CheckedListBoxFixQueue.Text));  //берём название выбранного метода
+                        this.Invoke((MethodInvoker)(() => NameMethods = CheckedListBoxFixQueue.Items[i].ToString()));  //берём название выбранного метода
                     }
                 }
 
@@ -518,7 +518,7 @@ namespace dordeRa
                 {
                     if (CheckedListBoxFixBase.GetItemCheckState(i) == CheckState.Checked)
                     {
-                        this.Invoke((MethodInvoker)(() => NameMethods = CheckedListBoxFixBase.Text));  //берём название выбранного метода
+                        this.Invoke((MethodInvoker)(() => NameMethods = CheckedListBoxFixBase.Items[i].ToString()));  //берём название выбранного метода
                     }
                 }
 
@@ -537,8 +537,8 @@ namespace dordeRa
             tempMethod = GetDescritionMethod(indexListMethod);      //вывод в описание выбранного метода
             // The button's caption holds its state. At the default caption a press logs the
             // description, and if the method has a link, it switches to the open caption. At any
-            // other caption a press opens the link and resets. ChangeUI and both ItemCheck
-            // handlers also reset it, which cancels a pending open.
+            // other caption a press opens the link and resets. ChangeUI, both ItemCheck handlers
+            // and a change of tab also reset it, which cancels a pending open.
             if (DiscriptionButton.Text == rm_language.GetString("DiscriptionButton", CultureInfo.InvariantCulture))
             {
                 WriteLogsText(true, rm_language.GetString("TextDiscriptionMethod", CultureInfo.InvariantCulture));
@@ -729,6 +729,14 @@ namespace dordeRa
                 ButtonExecut.Enabled = checkSdf;
         }
 
+        // A change of tab cancels a pending open, so the link of a method on the other tab, or an
+        // empty one, is never opened.
+        private void TabControlFixs_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            DiscriptionButton.Text = rm_language.GetString("DiscriptionButton", CultureInfo.InvariantCulture);
+            DiscriptionButton.BackColor = System.Drawing.SystemColors.Control;
+        }
+
         //открываем страницу о программе
         private void abouteToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -875,7 +883,7 @@ namespace dordeRa
                     russiaToolStripMenuItem.Checked = false;
                     englandToolStripMenuItem.Checked = true;
                 }
-                using (FileStream fstream = new FileStream(pathConfig + "/" + fileNameConfig, FileMode.Truncate))  //перезаписываем конфигурационный файл
+                using (FileStream fstream = new FileStream(pathConfig + "/" + fileNameConfig, FileMode.Create))  //создаём или перезаписываем конфигурационный файл
                 {
                     string temp = "<r><id>" + app_id + "</id><culture>" + culture + "</culture><autobackup>true</autobackup><windowTop>true</windowTop><showLogs>true</showLogs></r>";
                     byte[] array = Encoding.Default.GetBytes(temp);
