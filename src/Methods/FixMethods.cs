@@ -1003,10 +1003,11 @@ namespace dordeRa.Methods
                     {
                         if (node.InnerXml.Length > 0)
                         {
-                            // The cut works on InnerXml, so markup inside the element counts
-                            // toward the length. For example, with length 1000 and 1500 characters
-                            // of inner text, the first 1000 are kept.
-                            node.InnerXml = node.InnerXml.Substring(0, node.InnerXml.Length < length ? node.InnerXml.Length : length);
+                            // The cut works on the text, so an entity or a child element is never
+                            // split. For example, with length 1000 and 1500 characters of inner
+                            // text, the first 1000 are kept; a shorter element is left as it is.
+                            if (node.InnerText.Length > length)
+                                node.InnerText = node.InnerText.Substring(0, length);
                             continue;
                         }
                     }
@@ -1075,7 +1076,8 @@ namespace dordeRa.Methods
 
         /// <summary>
         /// Collects kitchen-order item ids that repeat, either within the same kitchen order or
-        /// across different kitchen orders. The collected entries are the ones later removed.
+        /// across different kitchen orders. The collected entries, one for each copy after the
+        /// first, are the ones later removed.
         /// </summary>
         private List<EntityOrderAndItem> SearchForIdenticalItemsInKitchenOrders(string localization, string Path, ResourceManager rm_language)
         {
@@ -1084,12 +1086,16 @@ namespace dordeRa.Methods
             List<EntityOrderAndItem> ordersAndItems = new List<EntityOrderAndItem>();
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
             {
-                SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon);
-                sqlCon.Open();
-                SQLiteDataReader sqlReader = sqlCom.ExecuteReader();
-                while (sqlReader.Read())
+                using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                 {
-                    ordersAndItems.AddRange(GetItemsFromKitchenOrder(sqlReader[1].ToString()));
+                    sqlCon.Open();
+                    using (SQLiteDataReader sqlReader = sqlCom.ExecuteReader())
+                    {
+                        while (sqlReader.Read())
+                        {
+                            ordersAndItems.AddRange(GetItemsFromKitchenOrder(sqlReader[1].ToString()));
+                        }
+                    }
                 }
             }
 
@@ -1100,12 +1106,12 @@ namespace dordeRa.Methods
                 int i = 0;
                 while (i < ordersAndItems.Count)
                 {
-                    // Within one order, an item id is added once. Exists uses Contains, so it also
-                    // skips any id that is a substring of an id already collected.
-                    if (selectedElement != i
+                    // Within one order, each later copy of an item id is added once, so the first
+                    // copy is never listed.
+                    if (selectedElement < i
                         && ordersAndItems[selectedElement].Orderid == ordersAndItems[i].Orderid
                         && ordersAndItems[selectedElement].Itemid == ordersAndItems[i].Itemid
-                        && !DuplicatesInItems.Exists(x => x.Itemid.Contains(ordersAndItems[i].Itemid)))
+                        && !DuplicatesInItems.Contains(ordersAndItems[i]))
                     {
                         
                         DuplicatesInItems.Add(ordersAndItems[i]);
@@ -1114,14 +1120,14 @@ namespace dordeRa.Methods
                     i++;
                 }
 
-                // Across orders there is no check for entries already collected. Each pair is
-                // added from both sides, so an id shared by two orders yields at least two
-                // entries, one per order.
+                // Across orders, likewise, only the copy in the later kitchen order is added, once,
+                // so an id shared by two orders stays in the first.
                 for (int m = 0; m < ordersAndItems.Count; m++)
                 {
-                    if (selectedElement != m
+                    if (selectedElement < m
                         && ordersAndItems[selectedElement].Orderid != ordersAndItems[m].Orderid
-                        && ordersAndItems[selectedElement].Itemid == ordersAndItems[m].Itemid)
+                        && ordersAndItems[selectedElement].Itemid == ordersAndItems[m].Itemid
+                        && !DuplicatesInItems.Contains(ordersAndItems[m]))
                     {
                         DuplicatesInItems.Add(ordersAndItems[m]);
                     }
@@ -1214,20 +1220,24 @@ namespace dordeRa.Methods
                 Query = "SELECT [Id],[Type],[Xml] FROM [FrontEntities] WHERE [Id] = @Id";
                 using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
                 {
-                    SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon);
-                    // Ids are upper-cased before the lookup because FrontEntities stores ids in
-                    // upper case. DeleteItemInKitchenOrder compares Orderid.ToUpper() with getId()
-                    // for the same reason.
-                    sqlCom.Parameters.Add(new SQLiteParameter("@Id", e.Orderid.ToUpper()));
-                    sqlCon.Open();
-                    SQLiteDataReader sqlReader = sqlCom.ExecuteReader();
-                    while (sqlReader.Read())
+                    using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                     {
-                        // Each order is loaded once even if it appears several times in the
-                        // duplicate list.
-                        if (!kitchenOrders.Exists(x => x.getId().Contains(sqlReader[0].ToString())))
+                        // Ids are upper-cased before the lookup because FrontEntities stores ids in
+                        // upper case. DeleteItemInKitchenOrder compares Orderid.ToUpper() with getId()
+                        // for the same reason.
+                        sqlCom.Parameters.Add(new SQLiteParameter("@Id", e.Orderid.ToUpper()));
+                        sqlCon.Open();
+                        using (SQLiteDataReader sqlReader = sqlCom.ExecuteReader())
                         {
-                            kitchenOrders.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), false));
+                            while (sqlReader.Read())
+                            {
+                                // Each order is loaded once even if it appears several times in the
+                                // duplicate list.
+                                if (!kitchenOrders.Exists(x => x.getId().Contains(sqlReader[0].ToString())))
+                                {
+                                    kitchenOrders.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), false));
+                                }
+                            }
                         }
                     }
                 }
@@ -1271,9 +1281,9 @@ namespace dordeRa.Methods
             }
         } 
         /// <summary>
-        /// Removes from the kitchen order every item whose baseOrderItemId, or the baseOrderItemId
-        /// of any of its modifiers, is listed for this order. The list is filtered on
-        /// Orderid.ToUpper() == getId().
+        /// Removes from the kitchen order one item for each entry listed for this order, an item
+        /// whose baseOrderItemId, or the baseOrderItemId of one of its modifiers, is that entry's
+        /// id. The list is filtered on Orderid.ToUpper() == getId().
         /// </summary>
         private EntityFront DeleteItemInKitchenOrder(EntityFront order, List<EntityOrderAndItem> itemsInDifferentKitchenOrders)
         {
@@ -1281,6 +1291,8 @@ namespace dordeRa.Methods
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(order.getXml());
             var remove = new List<XmlElement>();
+            // Each listed entry stands for one surplus copy and is used up by the item it removes.
+            var listed = itemsInDifferentKitchenOrders.Where(p => p.Orderid.ToUpper() == order.getId()).ToList();
             foreach (XmlElement temp in doc)
             {
                 foreach (XmlElement element in temp)
@@ -1291,18 +1303,19 @@ namespace dordeRa.Methods
                     remove.Clear();
                     if (element.Name == "items")
                     {
-                        foreach (XmlElement Item in element)
+                        // The items are walked from the last, so the surplus copies go and the
+                        // first copy of an id stays.
+                        foreach (XmlElement Item in element.ChildNodes.Cast<XmlElement>().Reverse())
                         {
                             foreach (XmlElement element1 in Item)
                             {
                                 if(element1.Name == "baseOrderItemId")
                                 {
-                                    foreach (var kitchenOrderAndIem in itemsInDifferentKitchenOrders.Where(p => p.Orderid.ToUpper() == order.getId()))
+                                    var kitchenOrderAndIem = listed.Find(p => p.Itemid == element1.InnerText);
+                                    if (kitchenOrderAndIem != null)
                                     {
-                                        if (kitchenOrderAndIem.Itemid == element1.InnerText)
-                                        {
-                                            remove.Add(Item);
-                                        }
+                                        listed.Remove(kitchenOrderAndIem);
+                                        remove.Add(Item);
                                     }
                                 }
                                 if (element1.Name == "modifiers")
@@ -1313,12 +1326,11 @@ namespace dordeRa.Methods
                                         {
                                             if (element6.Name == "baseOrderItemId")
                                             {
-                                                foreach (var kitchenOrderAndIem in itemsInDifferentKitchenOrders.Where(p => p.Orderid.ToUpper() == order.getId()))
+                                                var kitchenOrderAndIem = listed.Find(p => p.Itemid == element6.InnerText);
+                                                if (kitchenOrderAndIem != null)
                                                 {
-                                                    if (kitchenOrderAndIem.Itemid == element6.InnerText)
-                                                    {
-                                                        remove.Add(Item);
-                                                    }
+                                                    listed.Remove(kitchenOrderAndIem);
+                                                    remove.Add(Item);
                                                 }
                                             }
                                         }
@@ -1363,12 +1375,16 @@ namespace dordeRa.Methods
             List<EntityOrderAndItem> ordersAndItems = new List<EntityOrderAndItem>();
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
             {
-                SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon);
-                sqlCon.Open();
-                SQLiteDataReader sqlReader = sqlCom.ExecuteReader();
-                while (sqlReader.Read())
+                using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                 {
-                    ordersAndItems.AddRange(GetItemsFromOrder(sqlReader[1].ToString()));
+                    sqlCon.Open();
+                    using (SQLiteDataReader sqlReader = sqlCom.ExecuteReader())
+                    {
+                        while (sqlReader.Read())
+                        {
+                            ordersAndItems.AddRange(GetItemsFromOrder(sqlReader[1].ToString()));
+                        }
+                    }
                 }
             }
 
@@ -1421,15 +1437,19 @@ namespace dordeRa.Methods
                 Query = "SELECT [Id],[Type],[Xml] FROM [FrontEntities] WHERE [Id] = @Id";
                 using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
                 {
-                    SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon);
-                    sqlCom.Parameters.Add(new SQLiteParameter("@Id", e.Orderid.ToUpper()));
-                    sqlCon.Open();
-                    SQLiteDataReader sqlReader = sqlCom.ExecuteReader();
-                    while (sqlReader.Read())
+                    using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                     {
-                        if (!orders.Exists(x => x.getId().Contains(sqlReader[0].ToString())))
+                        sqlCom.Parameters.Add(new SQLiteParameter("@Id", e.Orderid.ToUpper()));
+                        sqlCon.Open();
+                        using (SQLiteDataReader sqlReader = sqlCom.ExecuteReader())
                         {
-                            orders.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), false));
+                            while (sqlReader.Read())
+                            {
+                                if (!orders.Exists(x => x.getId().Contains(sqlReader[0].ToString())))
+                                {
+                                    orders.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), false));
+                                }
+                            }
                         }
                     }
                 }
@@ -1487,12 +1507,16 @@ namespace dordeRa.Methods
             List<EntityOrderAndItem> IdAndItemID = new List<EntityOrderAndItem>();
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
             {
-                SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon);
-                sqlCon.Open();
-                SQLiteDataReader sqlReader = sqlCom.ExecuteReader();
-                while (sqlReader.Read())
+                using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                 {
-                    IdAndItemID.AddRange(GetItemsFromOrder(sqlReader[1].ToString()));
+                    sqlCon.Open();
+                    using (SQLiteDataReader sqlReader = sqlCom.ExecuteReader())
+                    {
+                        while (sqlReader.Read())
+                        {
+                            IdAndItemID.AddRange(GetItemsFromOrder(sqlReader[1].ToString()));
+                        }
+                    }
                 }
             }
 
@@ -1538,15 +1562,19 @@ namespace dordeRa.Methods
                 Query = "SELECT [Id],[Type],[Xml] FROM [FrontEntities] WHERE [Id] = @Id";
                 using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
                 {
-                    SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon);
-                    sqlCom.Parameters.Add(new SQLiteParameter("@Id", e.Orderid.ToUpper()));
-                    sqlCon.Open();
-                    SQLiteDataReader sqlReader = sqlCom.ExecuteReader();
-                    while (sqlReader.Read())
+                    using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                     {
-                        if (!orders.Exists(x => x.getId().Contains(sqlReader[0].ToString())))
+                        sqlCom.Parameters.Add(new SQLiteParameter("@Id", e.Orderid.ToUpper()));
+                        sqlCon.Open();
+                        using (SQLiteDataReader sqlReader = sqlCom.ExecuteReader())
                         {
-                            orders.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), false));
+                            while (sqlReader.Read())
+                            {
+                                if (!orders.Exists(x => x.getId().Contains(sqlReader[0].ToString())))
+                                {
+                                    orders.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), false));
+                                }
+                            }
                         }
                     }
                 }
@@ -1651,12 +1679,16 @@ namespace dordeRa.Methods
             List<EntityOrderAndItem> ordersAndItems = new List<EntityOrderAndItem>();
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
             {
-                SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon);
-                sqlCon.Open();
-                SQLiteDataReader sqlReader = sqlCom.ExecuteReader();
-                while (sqlReader.Read())
+                using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                 {
-                    ordersAndItems.AddRange(GetGuestsFromOrder(sqlReader[1].ToString()));
+                    sqlCon.Open();
+                    using (SQLiteDataReader sqlReader = sqlCom.ExecuteReader())
+                    {
+                        while (sqlReader.Read())
+                        {
+                            ordersAndItems.AddRange(GetGuestsFromOrder(sqlReader[1].ToString()));
+                        }
+                    }
                 }
             }
 
@@ -1708,15 +1740,19 @@ namespace dordeRa.Methods
                 Query = "SELECT [Id],[Type],[Xml] FROM [FrontEntities] WHERE [Id] = @Id";
                 using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
                 {
-                    SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon);
-                    sqlCom.Parameters.Add(new SQLiteParameter("@Id", e.Orderid.ToUpper()));
-                    sqlCon.Open();
-                    SQLiteDataReader sqlReader = sqlCom.ExecuteReader();
-                    while (sqlReader.Read())
+                    using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                     {
-                        if (!orders.Exists(x => x.getId().Contains(sqlReader[0].ToString())))
+                        sqlCom.Parameters.Add(new SQLiteParameter("@Id", e.Orderid.ToUpper()));
+                        sqlCon.Open();
+                        using (SQLiteDataReader sqlReader = sqlCom.ExecuteReader())
                         {
-                            orders.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), false));
+                            while (sqlReader.Read())
+                            {
+                                if (!orders.Exists(x => x.getId().Contains(sqlReader[0].ToString())))
+                                {
+                                    orders.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), false));
+                                }
+                            }
                         }
                     }
                 }
@@ -1775,12 +1811,16 @@ namespace dordeRa.Methods
 
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
             {
-                SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon);
-                sqlCon.Open();
-                SQLiteDataReader sqlReader = sqlCom.ExecuteReader();
-                while (sqlReader.Read())
+                using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                 {
-                    ordersAndItems.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), false));
+                    sqlCon.Open();
+                    using (SQLiteDataReader sqlReader = sqlCom.ExecuteReader())
+                    {
+                        while (sqlReader.Read())
+                        {
+                            ordersAndItems.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), false));
+                        }
+                    }
                 }
             }
             int count = 0;
@@ -2072,12 +2112,16 @@ namespace dordeRa.Methods
             List<string> entityID = new List<string>();
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
             {
-                SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon);
-                sqlCon.Open();
-                SQLiteDataReader sqlReader = sqlCom.ExecuteReader();
-                while (sqlReader.Read())
+                using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                 {
-                    entityID.Add(String.Format("{0},{1}", sqlReader[0], sqlReader[1]));
+                    sqlCon.Open();
+                    using (SQLiteDataReader sqlReader = sqlCom.ExecuteReader())
+                    {
+                        while (sqlReader.Read())
+                        {
+                            entityID.Add(String.Format("{0},{1}", sqlReader[0], sqlReader[1]));
+                        }
+                    }
                 }
                 if (entityID.Count > 0)
                 {
@@ -2105,12 +2149,16 @@ namespace dordeRa.Methods
             List<EntityFront> idOrderAndItemIDFlag = new List<EntityFront>();
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
             {
-                SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon);
-                sqlCon.Open();
-                SQLiteDataReader sqlReader = sqlCom.ExecuteReader();
-                while (sqlReader.Read())
+                using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                 {
-                    idOrderAndItemIDFlag.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), true));
+                    sqlCon.Open();
+                    using (SQLiteDataReader sqlReader = sqlCom.ExecuteReader())
+                    {
+                        while (sqlReader.Read())
+                        {
+                            idOrderAndItemIDFlag.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), true));
+                        }
+                    }
                 }
             }
 
@@ -2237,12 +2285,16 @@ namespace dordeRa.Methods
             List<EntityFront> listUsers = new List<EntityFront>();
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
             {
-                SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon);
-                sqlCon.Open();
-                SQLiteDataReader sqlReader = sqlCom.ExecuteReader();
-                while (sqlReader.Read())
+                using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                 {
-                    listUsers.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), true));
+                    sqlCon.Open();
+                    using (SQLiteDataReader sqlReader = sqlCom.ExecuteReader())
+                    {
+                        while (sqlReader.Read())
+                        {
+                            listUsers.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), true));
+                        }
+                    }
                 }
             }
 
@@ -2257,12 +2309,16 @@ namespace dordeRa.Methods
 
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
             {
-                SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon);
-                sqlCon.Open();
-                SQLiteDataReader sqlReader = sqlCom.ExecuteReader();
-                while (sqlReader.Read())
+                using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                 {
-                    RandomId = sqlReader[0].ToString();
+                    sqlCon.Open();
+                    using (SQLiteDataReader sqlReader = sqlCom.ExecuteReader())
+                    {
+                        while (sqlReader.Read())
+                        {
+                            RandomId = sqlReader[0].ToString();
+                        }
+                    }
                 }
             }
 
@@ -2356,12 +2412,16 @@ namespace dordeRa.Methods
 
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
             {
-                SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon);
-                sqlCon.Open();
-                SQLiteDataReader sqlReader = sqlCom.ExecuteReader();
-                while (sqlReader.Read())
+                using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                 {
-                    RandomId = sqlReader[0].ToString();
+                    sqlCon.Open();
+                    using (SQLiteDataReader sqlReader = sqlCom.ExecuteReader())
+                    {
+                        while (sqlReader.Read())
+                        {
+                            RandomId = sqlReader[0].ToString();
+                        }
+                    }
                 }
             }
 
@@ -2369,12 +2429,16 @@ namespace dordeRa.Methods
             Query = "select [Id], [Type], [Xml] from [FrontEntities] where  [Type] = 'Resto.CashServer.Data.Orders.CommonOrder' and [Id] not in (select [OrderId] from [Reserves]) and [Xml] like '%</reserveId>%'";
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
             {
-                SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon);
-                sqlCon.Open();
-                SQLiteDataReader sqlReader = sqlCom.ExecuteReader();
-                while (sqlReader.Read())
+                using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                 {
-                    orders.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), true));
+                    sqlCon.Open();
+                    using (SQLiteDataReader sqlReader = sqlCom.ExecuteReader())
+                    {
+                        while (sqlReader.Read())
+                        {
+                            orders.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), true));
+                        }
+                    }
                 }
             }
 
@@ -2483,8 +2547,8 @@ namespace dordeRa.Methods
 
         /// <summary>
         /// Sets valueNumber to "0" in Decimal attributes of UserEvent queue records when the value
-        /// holds a run of nine or more digits. For example, "1234567890.5" matches and becomes "0",
-        /// and "12345678" does not match.
+        /// has an integer part of nine or more digits. For example, "1234567890.5" matches and becomes
+        /// "0", and "12345678" and "0.123456789" do not match.
         /// </summary>
         public void Job15(string localization, string Path, ResourceManager rm_language)
         {
@@ -2498,51 +2562,55 @@ namespace dordeRa.Methods
 
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
             {
-                SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon);
-                sqlCon.Open();
-                SQLiteDataReader sqlReader = sqlCom.ExecuteReader();
-                while (sqlReader.Read())
+                using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                 {
-                    Data = sqlReader[4].ToString();
-                    XmlDocument doc = new XmlDocument();
-                    doc.LoadXml(Data);
-
-                    // The regex is unanchored. Any nine-digit run anywhere in the text matches,
-                    // including one after a sign or inside the decimal part.
-                    Regex regex = new Regex(@"\d{9,}\.?");
-
-                    foreach (XmlNode temp in doc)
+                    sqlCon.Open();
+                    using (SQLiteDataReader sqlReader = sqlCom.ExecuteReader())
                     {
-                        if (temp.Name == "r")
+                        while (sqlReader.Read())
                         {
-                            foreach (XmlNode element in temp.ChildNodes)
+                            Data = sqlReader[4].ToString();
+                            XmlDocument doc = new XmlDocument();
+                            doc.LoadXml(Data);
+
+                            // The regex is anchored at the start, so only an integer part of nine or more
+                            // digits, with or without a sign, matches, and never the decimal part.
+                            Regex regex = new Regex(@"^-?\d{9,}\.?");
+
+                            foreach (XmlNode temp in doc)
                             {
-                                if (element.Name == "attributes")
+                                if (temp.Name == "r")
                                 {
-                                    foreach (XmlNode element1 in element.ChildNodes)
+                                    foreach (XmlNode element in temp.ChildNodes)
                                     {
-                                        if(element1.Name == "i")
+                                        if (element.Name == "attributes")
                                         {
-                                            bool flag = false;
-                                            foreach(XmlNode element2 in element1.ChildNodes)
+                                            foreach (XmlNode element1 in element.ChildNodes)
                                             {
-                                                if(element2.Name == "type" & element2.InnerText == "Decimal")
+                                                if(element1.Name == "i")
                                                 {
-
-                                                    flag = true;
-                                                }
-                                            }
-
-                                            if (flag)
-                                            {
-                                                foreach (XmlNode element2 in element1.ChildNodes)
-                                                {
-                                                    if(element2.Name == "valueNumber" & regex.Match(element2.InnerText).Length>0)
+                                                    bool flag = false;
+                                                    foreach(XmlNode element2 in element1.ChildNodes)
                                                     {
-                                                        element2.InnerText = "0";
-                                                        // count counts replaced values, not records. One
-                                                        // record with three large Decimals adds 3.
-                                                        count++;
+                                                        if(element2.Name == "type" & element2.InnerText == "Decimal")
+                                                        {
+
+                                                            flag = true;
+                                                        }
+                                                    }
+
+                                                    if (flag)
+                                                    {
+                                                        foreach (XmlNode element2 in element1.ChildNodes)
+                                                        {
+                                                            if(element2.Name == "valueNumber" & regex.Match(element2.InnerText).Length>0)
+                                                            {
+                                                                element2.InnerText = "0";
+                                                                // count counts replaced values, not records. One
+                                                                // record with three large Decimals adds 3.
+                                                                count++;
+                                                            }
+                                                        }
                                                     }
                                                 }
                                             }
@@ -2550,9 +2618,9 @@ namespace dordeRa.Methods
                                     }
                                 }
                             }
+                            QueueList.Add(new EntityUploadQueue(sqlReader[0].ToString(), sqlReader[1].ToString(), doc.InnerXml, "true"));
                         }
                     }
-                    QueueList.Add(new EntityUploadQueue(sqlReader[0].ToString(), sqlReader[1].ToString(), doc.InnerXml, "true"));
                 }
             }
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))

@@ -115,6 +115,29 @@ namespace dordeRa.Tests
             }
         }
 
+        [Fact]
+        public void Job14RemovesOnlyTheLaterCopiesOfAKitchenOrderItem()
+        {
+            using (FrontDb db = new FrontDb())
+            {
+                const string kitchen = "Resto.CashServer.Data.Kitchen.KitchenOrder";
+                db.Front("K1", kitchen, KitchenOrder("k1", "X1", "X1", "Y1", "X1"));
+                db.Front("K2", kitchen, KitchenOrder("k2", "Z1"));
+                db.Front("K3", kitchen, KitchenOrder("k3", "Z1", "W1"));
+                db.Fix.Job14("en", db.Path, FrontDb.En);
+                Assert.Equal(new[] { "X1", "Y1" }, TagValues(db.FrontXml("K1"), "baseOrderItemId"));
+                Assert.Equal(new[] { "Z1" }, TagValues(db.FrontXml("K2"), "baseOrderItemId"));
+                Assert.Equal(new[] { "W1" }, TagValues(db.FrontXml("K3"), "baseOrderItemId"));
+                Assert.Contains(FrontDb.Text("FixedForIdenticalItemsInKitchenOrders", 2), db.Messages);
+                Assert.Equal(new[] { "FixedForIdenticalItemsInKitchenOrders=2" }, db.Telemetry);
+            }
+        }
+
+        private static string KitchenOrder(string eid, params string[] itemIds)
+        {
+            return "<r eid=\"" + eid + "\"><items>" + string.Concat(itemIds.Select(id => "<i><baseOrderItemId>" + id + "</baseOrderItemId></i>")) + "</items></r>";
+        }
+
         private static string ServiceOrder(string eid, string itemEid, params string[] startTimes)
         {
             string entries = string.Concat(startTimes.Select(t => "<i><startTime>" + t + "</startTime></i>"));

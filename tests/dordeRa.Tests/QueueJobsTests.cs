@@ -172,9 +172,11 @@ namespace dordeRa.Tests
             {
                 db.Queue(1, "A", "UserEvent", "<r><id>1</id><items><i><comment>abcdefgh</comment></i></items></r>");
                 db.Queue(2, "B", "UserEvent", "<r><comment>abc</comment><note>abcdefgh</note></r>");
+                db.Queue(3, "C", "UserEvent", "<r><comment>ab&amp;cdefgh</comment></r>");
                 db.Fix.Job13("en", db.Path, FrontDb.En, "comment", 5);
                 Assert.Equal("<r><id>1</id><items><i><comment>abcde</comment></i></items></r>", db.QueueXml(1));
                 Assert.Equal("<r><comment>abc</comment><note>abcdefgh</note></r>", db.QueueXml(2));
+                Assert.Equal("<r><comment>ab&amp;cd</comment></r>", db.QueueXml(3));
                 Assert.Equal(new[] { FrontDb.Text("TextFinishCropTags") }, db.Messages);
             }
         }
