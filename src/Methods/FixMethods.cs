@@ -1497,8 +1497,8 @@ namespace dordeRa.Methods
         }
 
         /// <summary>
-        /// Lists every (order, item) entry whose item eid also appears in another order. The
-        /// comparison ignores case and counts both sides of each pair.
+        /// Lists each (order, item) entry whose item eid already appears in an earlier order, once,
+        /// so the first order keeps its copy. The comparison ignores case.
         /// </summary>
         private List<EntityOrderAndItem> SearchForIdenticalProductsInDifferentOrders(string localization, string Path, ResourceManager rm_language)
         {
@@ -1526,9 +1526,10 @@ namespace dordeRa.Methods
             {
                 for (int num = 0; num < IdAndItemID.Count; num++)
                 {
-                    if (selectednum != num
+                    if (selectednum < num
                         && IdAndItemID[selectednum].Orderid.ToUpper() != IdAndItemID[num].Orderid.ToUpper()
-                        && IdAndItemID[selectednum].Itemid.ToUpper() == IdAndItemID[num].Itemid.ToUpper())                 
+                        && IdAndItemID[selectednum].Itemid.ToUpper() == IdAndItemID[num].Itemid.ToUpper()
+                        && !itemsInDifferentOrders.Contains(IdAndItemID[num]))
                     {
 
                         itemsInDifferentOrders.Add(IdAndItemID[num]);
@@ -1612,8 +1613,8 @@ namespace dordeRa.Methods
         }
         /// <summary>
         /// Removes at most one item per items block, namely the first collected item whose eid, or
-        /// the eid of one of its choiceBindingEntries, is in the list. The list is not filtered by
-        /// order, so a shared item is removed from each order that is loaded.
+        /// the eid of one of its choiceBindingEntries, is listed for this order. The list is
+        /// filtered on Orderid.ToUpper() == getId().
         /// </summary>
         private static EntityFront DeleteItemInOrder(EntityFront order, List<EntityOrderAndItem> itemsInDifferentOrders)
         {
@@ -1630,7 +1631,7 @@ namespace dordeRa.Methods
                     {
                         foreach (XmlElement Item in element)
                         {
-                            foreach (var kitchenOrderAndIem in itemsInDifferentOrders)
+                            foreach (var kitchenOrderAndIem in itemsInDifferentOrders.Where(p => p.Orderid.ToUpper() == order.getId()))
                             {
                                 // Every item must carry an eid attribute. A missing one throws
                                 // NullReferenceException here, and the caller has no catch for it.
@@ -1645,7 +1646,7 @@ namespace dordeRa.Methods
                                 {
                                     foreach (XmlElement element2 in element1)
                                     {
-                                        foreach (var kitchenOrderAndIem in itemsInDifferentOrders)
+                                        foreach (var kitchenOrderAndIem in itemsInDifferentOrders.Where(p => p.Orderid.ToUpper() == order.getId()))
                                         {
                                             if (kitchenOrderAndIem.Itemid == element2.Attributes.GetNamedItem("eid").Value)
                                             {

@@ -133,6 +133,20 @@ namespace dordeRa.Tests
             }
         }
 
+        [Fact]
+        public void Job14LeavesAnItemSharedByTwoOrdersInTheFirst()
+        {
+            using (FrontDb db = new FrontDb())
+            {
+                db.Front("O1", Order, "<r eid=\"o1\"><items><i eid=\"s1\"><amount>1</amount></i></items><waiter>W1</waiter></r>");
+                db.Front("O2", Order, "<r eid=\"o2\"><items><i eid=\"s1\"><amount>1</amount></i><i eid=\"s2\"><amount>1</amount></i></items><waiter>W1</waiter></r>");
+                db.Fix.Job14("en", db.Path, FrontDb.En);
+                Assert.Equal(new[] { "1" }, TagValues(db.FrontXml("O1"), "amount"));
+                Assert.Equal("<r eid=\"o2\"><items><i eid=\"s2\"><amount>1</amount></i></items><waiter>W1</waiter></r>", db.FrontXml("O2"));
+                Assert.Equal(new[] { "FixedForIdenticalItemIdInDifferentOrders=1" }, db.Telemetry);
+            }
+        }
+
         private static string KitchenOrder(string eid, params string[] itemIds)
         {
             return "<r eid=\"" + eid + "\"><items>" + string.Concat(itemIds.Select(id => "<i><baseOrderItemId>" + id + "</baseOrderItemId></i>")) + "</items></r>";
