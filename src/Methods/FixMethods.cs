@@ -1622,6 +1622,7 @@ namespace dordeRa.Methods
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(order.getXml());
             var remove = new List<XmlElement>();
+            var listed = itemsInDifferentOrders.Where(p => p.Orderid.ToUpper() == order.getId()).ToList();
             foreach (XmlElement temp in doc)
             {
                 foreach (XmlElement element in temp)
@@ -1631,7 +1632,7 @@ namespace dordeRa.Methods
                     {
                         foreach (XmlElement Item in element)
                         {
-                            foreach (var kitchenOrderAndIem in itemsInDifferentOrders.Where(p => p.Orderid.ToUpper() == order.getId()))
+                            foreach (var kitchenOrderAndIem in listed)
                             {
                                 // Every item must carry an eid attribute. A missing one throws
                                 // NullReferenceException here, and the caller has no catch for it.
@@ -1646,7 +1647,7 @@ namespace dordeRa.Methods
                                 {
                                     foreach (XmlElement element2 in element1)
                                     {
-                                        foreach (var kitchenOrderAndIem in itemsInDifferentOrders.Where(p => p.Orderid.ToUpper() == order.getId()))
+                                        foreach (var kitchenOrderAndIem in listed)
                                         {
                                             if (kitchenOrderAndIem.Itemid == element2.Attributes.GetNamedItem("eid").Value)
                                             {
