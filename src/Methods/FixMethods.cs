@@ -117,7 +117,7 @@ namespace dordeRa.Methods
                 // there are slots.
                 string[,] OldUplodID = new string[count, 3];
                 Query = SqlCeScripts.GetOldUpload();
-                int OldUploadСount = 0;
+                int OldUploadCount = 0;
                 using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
                 {
                     using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
@@ -127,10 +127,10 @@ namespace dordeRa.Methods
                         {
                             while (sqlReader.Read())
                             {
-                                OldUplodID[OldUploadСount, 0] = Convert.ToString(sqlReader[0]);
-                                OldUplodID[OldUploadСount, 1] = Convert.ToString(sqlReader[1]);
-                                OldUplodID[OldUploadСount, 2] = Convert.ToString(sqlReader[2]);
-                                OldUploadСount++;
+                                OldUplodID[OldUploadCount, 0] = Convert.ToString(sqlReader[0]);
+                                OldUplodID[OldUploadCount, 1] = Convert.ToString(sqlReader[1]);
+                                OldUplodID[OldUploadCount, 2] = Convert.ToString(sqlReader[2]);
+                                OldUploadCount++;
                             }
                         }
                     }
@@ -218,7 +218,7 @@ namespace dordeRa.Methods
                 {
                     string[,] OldUpload = new string[count, 3];
                     Query = "SELECT[Index],[Id],[Xml] FROM [UploadQueue] where xml like @Pattern";
-                    int OldUploadСount = 0;
+                    int OldUploadCount = 0;
                     using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
                     {
                         using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
@@ -229,10 +229,10 @@ namespace dordeRa.Methods
                             {
                                 while (sqlReader.Read())
                                 {
-                                    OldUpload[OldUploadСount, 0] = Convert.ToString(sqlReader[0]);
-                                    OldUpload[OldUploadСount, 1] = Convert.ToString(sqlReader[1]);
-                                    OldUpload[OldUploadСount, 2] = Convert.ToString(sqlReader[2]);
-                                    OldUploadСount++;
+                                    OldUpload[OldUploadCount, 0] = Convert.ToString(sqlReader[0]);
+                                    OldUpload[OldUploadCount, 1] = Convert.ToString(sqlReader[1]);
+                                    OldUpload[OldUploadCount, 2] = Convert.ToString(sqlReader[2]);
+                                    OldUploadCount++;
                                 }
                             }
                         }
@@ -327,7 +327,7 @@ namespace dordeRa.Methods
                 {
                     string[,] OldUpload = new string[count, 3];
                     Query = "SELECT[Index],[Id],[Xml] FROM [UploadQueue] where xml like @Pattern";
-                    int OldUploadСount = 0;
+                    int OldUploadCount = 0;
                     using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
                     {
                         using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
@@ -338,10 +338,10 @@ namespace dordeRa.Methods
                             {
                                 while (sqlReader.Read())
                                 {
-                                    OldUpload[OldUploadСount, 0] = Convert.ToString(sqlReader[0]);
-                                    OldUpload[OldUploadСount, 1] = Convert.ToString(sqlReader[1]);
-                                    OldUpload[OldUploadСount, 2] = Convert.ToString(sqlReader[2]);
-                                    OldUploadСount++;
+                                    OldUpload[OldUploadCount, 0] = Convert.ToString(sqlReader[0]);
+                                    OldUpload[OldUploadCount, 1] = Convert.ToString(sqlReader[1]);
+                                    OldUpload[OldUploadCount, 2] = Convert.ToString(sqlReader[2]);
+                                    OldUploadCount++;
                                 }
                             }
                         }
