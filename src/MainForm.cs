@@ -62,7 +62,7 @@ namespace dordeRa
             updaterService.Notify += new UpdaterService.Message(WriteLogs);
             //Объявляем метод уведомлений класса SQLCeMethods
             sqlCeMethods.Notify += new SqlCeMethods.Message(WriteLogs);
-            sqlCeMethods.MotifyError += new SqlCeMethods.Message(WriteLogs);
+            sqlCeMethods.NotifyError += new SqlCeMethods.Message(WriteLogs);
             //Объявляем метод уведомлений класса Backup
             backup.Notify += new Backup.Message(WriteLogs);
             backup.NotifyError += new Backup.Message(WriteLogs);

@@ -14,7 +14,7 @@ namespace dordeRa.Methods
         public delegate void Message(bool showTime, string message);
 
         public event Message Notify;
-        public event Message MotifyError;
+        public event Message NotifyError;
 
         /// <summary>
         /// The tables that the fix methods read or write.
@@ -71,7 +71,7 @@ namespace dordeRa.Methods
             catch (Exception)
             {
             }
-            MotifyError?.Invoke(true, "TextBaseIncorrect");
+            NotifyError?.Invoke(true, "TextBaseIncorrect");
             return false;
         }
     }

@@ -23,7 +23,7 @@ namespace dordeRa.Tests
                 List<string> keys = new List<string>();
                 SqlCeMethods sm = new SqlCeMethods();
                 sm.Notify += (showTime, key) => keys.Add("Notify " + key);
-                sm.MotifyError += (showTime, key) => keys.Add("Error " + key);
+                sm.NotifyError += (showTime, key) => keys.Add("Error " + key);
                 string text = Path.Combine(Path.GetDirectoryName(db.Path), "x.db");
                 File.WriteAllText(text, "not a database");
 
