@@ -2164,7 +2164,7 @@ namespace dordeRa.Methods
                 }
             }
 
-            List<GroupModifity> GroupModifities = new List<GroupModifity>();
+            List<GroupModifier> seenGroupModifiers = new List<GroupModifier>();
 
 
             foreach (EntityFront s in idOrderAndItemIDFlag)
@@ -2187,51 +2187,51 @@ namespace dordeRa.Methods
                                     // The list is reset for each child of the item. Duplicate
                                     // detection therefore covers only the fixedGroupModifiers
                                     // entries inside one fixedGroupModifiers block.
-                                    GroupModifities = new List<GroupModifity>();
+                                    seenGroupModifiers = new List<GroupModifier>();
                                     if (item1.Name == "fixedGroupModifiers")
                                     {
                                         // The entries are walked from a copy, because removing the
                                         // current entry would end a walk of the live list.
-                                        foreach (XmlElement fixedGroupModifiers in item1.ChildNodes.Cast<XmlElement>().ToList())
+                                        foreach (XmlElement fixedGroupModifier in item1.ChildNodes.Cast<XmlElement>().ToList())
                                         {
-                                            bool FlagSave = false;
-                                            foreach (XmlElement GroupModifiers in fixedGroupModifiers)
+                                            bool isDuplicate = false;
+                                            foreach (XmlElement modifierField in fixedGroupModifier)
                                             {
-                                                if (GroupModifiers.Name == "productGroup")
+                                                if (modifierField.Name == "productGroup")
                                                 {                                                   
-                                                    if (GroupModifities.Count() == 0)
+                                                    if (seenGroupModifiers.Count == 0)
                                                     {
-                                                        GroupModifities.Add(new GroupModifity(item.Attributes.GetNamedItem("eid").Value, GroupModifiers.InnerText));
+                                                        seenGroupModifiers.Add(new GroupModifier(item.Attributes.GetNamedItem("eid").Value, modifierField.InnerText));
                                                     }
                                                     else
                                                     {                                                     
-                                                        bool msg = false;
-                                                        foreach (var GroupMod in GroupModifities)
+                                                        bool differs = false;
+                                                        foreach (var GroupMod in seenGroupModifiers)
                                                         {
                                                             
-                                                            if (GroupMod.productGroup == GroupModifiers.InnerText)
+                                                            if (GroupMod.productGroup == modifierField.InnerText)
                                                             {
-                                                                FlagSave = true;                                        
+                                                                isDuplicate = true;                                        
                                                             }
                                                             else
                                                             {
-                                                                // msg becomes true as soon as one known group
+                                                                // differs becomes true as soon as one known group
                                                                 // differs. A productGroup that is already known is
                                                                 // still added again if some other known group
                                                                 // differs from it.
-                                                                msg = true;                                                            
+                                                                differs = true;                                                            
                                                             }
                                                         }
-                                                        if (msg)
+                                                        if (differs)
                                                         {
-                                                            GroupModifities.Add(new GroupModifity(item.Attributes.GetNamedItem("eid").Value, GroupModifiers.InnerText));
+                                                            seenGroupModifiers.Add(new GroupModifier(item.Attributes.GetNamedItem("eid").Value, modifierField.InnerText));
                                                         }
                                                     }                                                       
                                                 }
                                             }
-                                            if (FlagSave == true)
+                                            if (isDuplicate == true)
                                             {
-                                                item1.RemoveChild(fixedGroupModifiers);
+                                                item1.RemoveChild(fixedGroupModifier);
                                                 s.setFalseCorrectXml();
                                             }
                                         }
