@@ -2284,7 +2284,7 @@ namespace dordeRa.Methods
         {
             string Query = "SELECT * FROM [FrontEntities] WHERE [Type] = 'Resto.CashServer.Data.Orders.CommonOrder' AND [Xml] NOT LIKE '%<reserveId>%'";
             Notify?.Invoke(true, rm_language.GetString("SearchingForOrdersWithoutAWaiter", CultureInfo.InvariantCulture));
-            List<EntityFront> listUsers = new List<EntityFront>();
+            List<EntityFront> orders = new List<EntityFront>();
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
             {
                 using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
@@ -2294,7 +2294,7 @@ namespace dordeRa.Methods
                     {
                         while (sqlReader.Read())
                         {
-                            listUsers.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), true));
+                            orders.Add(new EntityFront(sqlReader[0].ToString(), sqlReader[1].ToString(), sqlReader[2].ToString(), true));
                         }
                     }
                 }
@@ -2303,10 +2303,10 @@ namespace dordeRa.Methods
             // Picks one user who can hold orders, or who has the listed fixed main role, and who
             // is active, can log in by PIN or card, is not plugin-only, belongs to this department
             // and has no name resource. LIMIT 1 makes the choice the first row the database
-            // returns. If no user qualifies, RandomId stays null and the waiter elements are
+            // returns. If no user qualifies, waiterId stays null and the waiter elements are
             // written empty.
             Query = @"SELECT [Id] FROM [Users] where [MainRoleId] in (SELECT [Id] FROM [Roles] WHERE [id] IN ((SELECT [PermissionOwnerId] FROM [Permissions] WHERE [Permission] = 'CAN_HAVE_ORDERS'), '96E9FD57-67E7-7BEB-B97A-9537D1C2AFE7')) AND [Deleted] = 0 AND ( [Pin] !='' OR [CardSlip]!='') AND [OnlyForPlugins] = 0 AND [AssignedToCurrentDepartment] = 1  AND [NameResourceId] IS NULL LIMIT 1";
-            string RandomId = null;
+            string waiterId = null;
 
 
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
@@ -2318,7 +2318,7 @@ namespace dordeRa.Methods
                     {
                         while (sqlReader.Read())
                         {
-                            RandomId = sqlReader[0].ToString();
+                            waiterId = sqlReader[0].ToString();
                         }
                     }
                 }
@@ -2326,11 +2326,11 @@ namespace dordeRa.Methods
 
 
 
-            foreach (EntityFront user in listUsers)
+            foreach (EntityFront order in orders)
             {
-                bool correctxml = false;
+                bool hasWaiter = false;
                 XmlDocument doc = new XmlDocument();
-                doc.LoadXml(user.getXml());
+                doc.LoadXml(order.getXml());
                 foreach (XmlElement temp in doc)
                 {
                     foreach (XmlElement element in temp)
@@ -2341,44 +2341,44 @@ namespace dordeRa.Methods
                             // has a value is left as it is but still counts as present.
                             if (element.InnerXml.Length == 0)
                             {
-                                element.InnerText = RandomId;
-                                user.setXml(doc.InnerXml);
-                                user.setFalseCorrectXml();
-                                correctxml = true;
+                                element.InnerText = waiterId;
+                                order.setXml(doc.InnerXml);
+                                order.setFalseCorrectXml();
+                                hasWaiter = true;
                             }
                             else
                             {
-                                correctxml = true;
+                                hasWaiter = true;
                             }
                         }
                     }
                 }
-                if (!correctxml)
+                if (!hasWaiter)
                 {
-                    XmlElement createTitle = doc.CreateElement("waiter");
-                    createTitle.InnerXml = RandomId;
+                    XmlElement waiter = doc.CreateElement("waiter");
+                    waiter.InnerXml = waiterId;
                     // A missing waiter is added as the last child of the root element.
-                    doc.DocumentElement.AppendChild(createTitle);
-                    user.setXml(doc.InnerXml);
-                    user.setFalseCorrectXml();
+                    doc.DocumentElement.AppendChild(waiter);
+                    order.setXml(doc.InnerXml);
+                    order.setFalseCorrectXml();
                 }
             }
 
             int count = 0;
             {
-                foreach (var user in listUsers)
+                foreach (var order in orders)
                 {
-                    if (!user.getCorrectXml())
+                    if (!order.getCorrectXml())
                     {
-                        Notify?.Invoke(true, String.Format(rm_language.GetString("ProblemOrder", CultureInfo.InvariantCulture), user.getId()));
+                        Notify?.Invoke(true, String.Format(rm_language.GetString("ProblemOrder", CultureInfo.InvariantCulture), order.getId()));
                         Query = "UPDATE [FrontEntities] SET [Xml] = @Xml WHERE [Id] = @Id;";
                         using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
                         {
                             using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
                             {
-                                SQLiteParameter Id = new SQLiteParameter("@Id", user.getId());
+                                SQLiteParameter Id = new SQLiteParameter("@Id", order.getId());
                                 sqlCom.Parameters.Add(Id);
-                                SQLiteParameter Xml = new SQLiteParameter("@Xml", user.getXml());
+                                SQLiteParameter Xml = new SQLiteParameter("@Xml", order.getXml());
                                 sqlCom.Parameters.Add(Xml);
                                 sqlCon.Open();
                                 sqlCom.ExecuteNonQuery();
@@ -2410,7 +2410,7 @@ namespace dordeRa.Methods
 
             List<EntityFront> orders = new List<EntityFront>();
             string Query = @"SELECT [Id] FROM [Users] where [MainRoleId] in (SELECT [Id] FROM [Roles] WHERE [id] IN ((SELECT [PermissionOwnerId] FROM [Permissions] WHERE [Permission] = 'CAN_HAVE_ORDERS'), '96E9FD57-67E7-7BEB-B97A-9537D1C2AFE7')) AND [Deleted] = 0 AND ( [Pin] !='' OR [CardSlip]!='') AND [OnlyForPlugins] = 0 AND [AssignedToCurrentDepartment] = 1  AND [NameResourceId] IS NULL LIMIT 1";
-            string RandomId = null;
+            string waiterId = null;
 
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
             {
@@ -2421,7 +2421,7 @@ namespace dordeRa.Methods
                     {
                         while (sqlReader.Read())
                         {
-                            RandomId = sqlReader[0].ToString();
+                            waiterId = sqlReader[0].ToString();
                         }
                     }
                 }
@@ -2447,9 +2447,9 @@ namespace dordeRa.Methods
 
             foreach (EntityFront order in orders)
             {
-                bool correctheader = false;
-                bool correctxmltable = false;
-                string find = null;
+                bool hasWaiter = false;
+                bool hasTables = false;
+                string firstTableId = null;
                 XmlDocument doc = new XmlDocument();
                 doc.LoadXml(order.getXml());
                 foreach (XmlElement temp in doc)
@@ -2470,18 +2470,18 @@ namespace dordeRa.Methods
                     {
                         if (element.Name == "waiter")
                         {
-                            correctheader = true;
+                            hasWaiter = true;
                         }
                         if (element.Name == "tables")
                         {
                             foreach (XmlElement element1 in element)
                             {
-                                if (find == null)
+                                if (firstTableId == null)
                                 {
                                     // Only the first table id is kept. The whole tables element is
                                     // removed and rebuilt below as <tables><i>id</i></tables>.
-                                    find = element1.InnerText;
-                                    correctxmltable = true;
+                                    firstTableId = element1.InnerText;
+                                    hasTables = true;
                                 }
 
                             }
@@ -2492,19 +2492,19 @@ namespace dordeRa.Methods
                 }
                 // An order with a tables element always gets rewritten, because the element is
                 // rebuilt, even when the order had only one table.
-                if (correctxmltable == true)
+                if (hasTables == true)
                 {
-                    XmlElement ctBody = doc.CreateElement("tables");
-                    ctBody.InnerXml = "<i>" + find + "</i>";
-                    doc.DocumentElement.AppendChild(ctBody);
+                    XmlElement tables = doc.CreateElement("tables");
+                    tables.InnerXml = "<i>" + firstTableId + "</i>";
+                    doc.DocumentElement.AppendChild(tables);
                     order.setXml(doc.InnerXml);
                     order.setFalseCorrectXml();
                 }
-                if (correctheader == false)
+                if (hasWaiter == false)
                 {
-                    XmlElement createHeader = doc.CreateElement("waiter");
-                    createHeader.InnerXml = RandomId;
-                    doc.DocumentElement.AppendChild(createHeader);
+                    XmlElement waiter = doc.CreateElement("waiter");
+                    waiter.InnerXml = waiterId;
+                    doc.DocumentElement.AppendChild(waiter);
                     order.setXml(doc.InnerXml);
                     order.setFalseCorrectXml();
                 }
