@@ -651,7 +651,7 @@ namespace dordeRa.Methods
         /// </summary>
         public void Job7(string localization, string Path, ResourceManager rm_language)
         {
-            List<string> Upload2020 = new List<string>();
+            List<string> dates = new List<string>();
             // The pattern checks month 01 to 12 and day 01 to 31 but not the calendar. For
             // example, "2021-02-31" is accepted, and any four-digit year matches.
             Regex reg = new Regex(@"[0-9]{4}-(0[1-9]|1[012])-(0[1-9]|1[0-9]|2[0-9]|3[01])");
@@ -665,10 +665,10 @@ namespace dordeRa.Methods
                     {
                         while (sqlReader.Read())
                         {
-                            MatchCollection math = reg.Matches(Convert.ToString(sqlReader[2]));
-                            foreach (Match M in math)
+                            MatchCollection matches = reg.Matches(Convert.ToString(sqlReader[2]));
+                            foreach (Match M in matches)
                             {
-                                Upload2020.Add(M.ToString());
+                                dates.Add(M.ToString());
                             }
                         }
                     }
@@ -676,9 +676,9 @@ namespace dordeRa.Methods
             }
             // Distinct and OrderBy use the default string comparison. For zero-padded yyyy-MM-dd
             // strings this gives chronological order.
-            var asd = Upload2020.Distinct().OrderBy(s => s);
+            var sortedDates = dates.Distinct().OrderBy(s => s);
             Notify?.Invoke(true, rm_language.GetString("TextListOfDates", CultureInfo.InvariantCulture));
-            foreach(string M in asd)
+            foreach(string M in sortedDates)
             {
                 Notify?.Invoke(false, M);
             }
@@ -1028,18 +1028,16 @@ namespace dordeRa.Methods
             // services, group modifiers, missing waiters and broken banquet orders. Each search
             // reads the database after the previous fix has written, so a later step sees the
             // earlier changes.
-            var kitchenOrderAndIems = SearchForIdenticalItemsInOneOrder(localization, Path, rm_language);
-            if (kitchenOrderAndIems.Count > 0)
+            var itemsInOneOrder = SearchForIdenticalItemsInOneOrder(localization, Path, rm_language);
+            if (itemsInOneOrder.Count > 0)
             {
-                FixingTheOrderWhereIdenticalItemsInOneOrder(kitchenOrderAndIems, localization, Path, rm_language);
-                kitchenOrderAndIems = new List<EntityOrderAndItem>();
+                FixingTheOrderWhereIdenticalItemsInOneOrder(itemsInOneOrder, localization, Path, rm_language);
             }
 
             var itemsInDifferentOrders = SearchForIdenticalProductsInDifferentOrders(localization, Path, rm_language);
             if (itemsInDifferentOrders.Count > 0)
             {
                 FixingForIdenticalProductsInDifferentOrders(itemsInDifferentOrders, localization, Path, rm_language);
-                itemsInDifferentOrders = new List<EntityOrderAndItem>();
             }
 
 
@@ -1047,7 +1045,6 @@ namespace dordeRa.Methods
             if (kitchenOrders.Count > 0)
             {
                 FixingForIdenticalItemsInKitchenOrders(kitchenOrders, localization, Path, rm_language);
-                kitchenOrders = new List<EntityOrderAndItem>();
             }
 
 
@@ -1055,7 +1052,6 @@ namespace dordeRa.Methods
             if (guestsInOneOrder.Count > 0)
             {
                 FixingTheOrderWhereIdenticalGuestsInOneOrder(guestsInOneOrder, localization, Path, rm_language);
-                guestsInOneOrder = new List<EntityOrderAndItem>();
             }
 
 
@@ -1063,7 +1059,6 @@ namespace dordeRa.Methods
             if (twoService.Count > 0)
             {
                 FixingTwoRunningServicesInOneOrder(twoService, localization, Path, rm_language);
-                twoService = new List<EntityFront>();
             }
 
             // The group-modifier search only reports dishes. The repair that follows works on
@@ -1311,10 +1306,10 @@ namespace dordeRa.Methods
                             {
                                 if(element1.Name == "baseOrderItemId")
                                 {
-                                    var kitchenOrderAndIem = listed.Find(p => p.Itemid == element1.InnerText);
-                                    if (kitchenOrderAndIem != null)
+                                    var kitchenOrderAndItem = listed.Find(p => p.Itemid == element1.InnerText);
+                                    if (kitchenOrderAndItem != null)
                                     {
-                                        listed.Remove(kitchenOrderAndIem);
+                                        listed.Remove(kitchenOrderAndItem);
                                         remove.Add(Item);
                                     }
                                 }
@@ -1326,10 +1321,10 @@ namespace dordeRa.Methods
                                         {
                                             if (element6.Name == "baseOrderItemId")
                                             {
-                                                var kitchenOrderAndIem = listed.Find(p => p.Itemid == element6.InnerText);
-                                                if (kitchenOrderAndIem != null)
+                                                var kitchenOrderAndItem = listed.Find(p => p.Itemid == element6.InnerText);
+                                                if (kitchenOrderAndItem != null)
                                                 {
-                                                    listed.Remove(kitchenOrderAndIem);
+                                                    listed.Remove(kitchenOrderAndItem);
                                                     remove.Add(Item);
                                                 }
                                             }
@@ -1632,11 +1627,11 @@ namespace dordeRa.Methods
                     {
                         foreach (XmlElement Item in element)
                         {
-                            foreach (var kitchenOrderAndIem in listed)
+                            foreach (var orderAndItem in listed)
                             {
                                 // Every item must carry an eid attribute. A missing one throws
                                 // NullReferenceException here, and the caller has no catch for it.
-                                if (kitchenOrderAndIem.Itemid == Item.Attributes.GetNamedItem("eid").Value)
+                                if (orderAndItem.Itemid == Item.Attributes.GetNamedItem("eid").Value)
                                 {
                                     remove.Add(Item);
                                 }
@@ -1647,9 +1642,9 @@ namespace dordeRa.Methods
                                 {
                                     foreach (XmlElement element2 in element1)
                                     {
-                                        foreach (var kitchenOrderAndIem in listed)
+                                        foreach (var orderAndItem in listed)
                                         {
-                                            if (kitchenOrderAndIem.Itemid == element2.Attributes.GetNamedItem("eid").Value)
+                                            if (orderAndItem.Itemid == element2.Attributes.GetNamedItem("eid").Value)
                                             {
                                                 remove.Add(Item);
                                             }
@@ -2111,7 +2106,7 @@ namespace dordeRa.Methods
             // GroupModifiers. The output lines have the form name,num.
             string Query = "select [NameValue], [Num], [Type]  from [Products] where [id] in (SELECT [ProductId] FROM [GroupModifiers] group by [ProductId],[ProductGroupId] having count(*) >1)";
             Notify?.Invoke(true, rm_language.GetString("SearchDishDublicateGroupModifier", CultureInfo.InvariantCulture));
-            List<string> entityID = new List<string>();
+            List<string> dishes = new List<string>();
             using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
             {
                 using (SQLiteCommand sqlCom = new SQLiteCommand(Query, sqlCon))
@@ -2121,16 +2116,16 @@ namespace dordeRa.Methods
                     {
                         while (sqlReader.Read())
                         {
-                            entityID.Add(String.Format("{0},{1}", sqlReader[0], sqlReader[1]));
+                            dishes.Add(String.Format("{0},{1}", sqlReader[0], sqlReader[1]));
                         }
                     }
                 }
-                if (entityID.Count > 0)
+                if (dishes.Count > 0)
                 {
                     Notify?.Invoke(true, rm_language.GetString("FoundDishDublicateGroupModifier", CultureInfo.InvariantCulture));
-                    for (int i = 0; i < entityID.Count; i++)
+                    for (int i = 0; i < dishes.Count; i++)
                     {
-                        Notify?.Invoke(false, entityID[i]);
+                        Notify?.Invoke(false, dishes[i]);
                     }
                 }
                 else
