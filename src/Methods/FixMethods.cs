@@ -68,7 +68,7 @@ namespace dordeRa.Methods
                         // session id.
                         if (result > 0)
                         {
-                            Notify?.Invoke(true, String.Format(rm_language.GetString("TextFixExecute", CultureInfo.InvariantCulture), (38)));
+                            Notify?.Invoke(true, String.Format(rm_language.GetString("TextFixExecute", CultureInfo.InvariantCulture), 38));
                         }
                         else
                         {
@@ -169,7 +169,7 @@ namespace dordeRa.Methods
                             }
                         }
                     }
-                    Notify?.Invoke(true, String.Format(rm_language.GetString("TextFixExecute", CultureInfo.InvariantCulture), (155)));
+                    Notify?.Invoke(true, String.Format(rm_language.GetString("TextFixExecute", CultureInfo.InvariantCulture), 155));
                 }
                 catch (Exception ex)
                 {
@@ -178,7 +178,7 @@ namespace dordeRa.Methods
             }
             else
             {
-                Notify?.Invoke(true, String.Format(rm_language.GetString("TextErrorNotFound", CultureInfo.InvariantCulture), (155)));
+                Notify?.Invoke(true, String.Format(rm_language.GetString("TextErrorNotFound", CultureInfo.InvariantCulture), 155));
             }
         }
 
@@ -267,7 +267,7 @@ namespace dordeRa.Methods
                         // no (Index, Id) pair matched at write time.
                         if (result > 0)
                         {
-                            Notify?.Invoke(true, String.Format(rm_language.GetString("TextFixExecute", CultureInfo.InvariantCulture), (156)));
+                            Notify?.Invoke(true, String.Format(rm_language.GetString("TextFixExecute", CultureInfo.InvariantCulture), 156));
                         }
                         else
                         {
@@ -376,7 +376,7 @@ namespace dordeRa.Methods
                         // sent after the loop.
                         if (result > 0)
                         {
-                            Notify?.Invoke(true, String.Format(rm_language.GetString("TextFixExecute", CultureInfo.InvariantCulture), (198)));
+                            Notify?.Invoke(true, String.Format(rm_language.GetString("TextFixExecute", CultureInfo.InvariantCulture), 198));
                         }
                         else
                         {
@@ -476,7 +476,7 @@ namespace dordeRa.Methods
                             }
                         }
                     }
-                    Notify?.Invoke(true, String.Format(rm_language.GetString("TextFixExecute", CultureInfo.InvariantCulture), (503)));
+                    Notify?.Invoke(true, String.Format(rm_language.GetString("TextFixExecute", CultureInfo.InvariantCulture), 503));
                 }
                 catch (Exception ex)
                 {
@@ -485,7 +485,7 @@ namespace dordeRa.Methods
             }
             else
             {
-                Notify?.Invoke(true, String.Format(rm_language.GetString("TextErrorNotFound", CultureInfo.InvariantCulture), (503)));
+                Notify?.Invoke(true, String.Format(rm_language.GetString("TextErrorNotFound", CultureInfo.InvariantCulture), 503));
             }
         }
         /// <summary>
@@ -590,9 +590,8 @@ namespace dordeRa.Methods
             {
                 foreach (EntityUploadQueue Q in Queue)
                 {
-                    // The query assigned before the if is always replaced inside the branch.
                     // Deletes match on both Index and Id.
-                    Query = "DELETE FROM [UploadQueue] WHERE [Index] = @Index and [id] = @Id;"; if (Q.Check == "1")
+                    if (Q.Check == "1")
                     {  
                         Query = "DELETE FROM [UploadQueue] WHERE [Index] = @Index and [id] = @Id;";
                         using (SQLiteConnection sqlCon = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
@@ -632,12 +631,12 @@ namespace dordeRa.Methods
                 // reports them separately, with Count as rewrites and Count2 as deletions.
                 if ((Count2 + Count) > 0)
                 {
-                    Notify?.Invoke(true, String.Format(rm_language.GetString("TextUploadQueueDeleteBadXml", CultureInfo.InvariantCulture), (String.Format("{0}", "UploadQueue")), (Count + Count2)));
-                    Notify?.Invoke(true, String.Format(rm_language.GetString("TextUploadQueueUpdateOrDeleteBadXml", CultureInfo.InvariantCulture), (Count), Count2));
+                    Notify?.Invoke(true, String.Format(rm_language.GetString("TextUploadQueueDeleteBadXml", CultureInfo.InvariantCulture), "UploadQueue", Count + Count2));
+                    Notify?.Invoke(true, String.Format(rm_language.GetString("TextUploadQueueUpdateOrDeleteBadXml", CultureInfo.InvariantCulture), Count, Count2));
                 }
                 else
                 {
-                    Notify?.Invoke(true, String.Format(rm_language.GetString("TextNotBadXml", CultureInfo.InvariantCulture), (String.Format("{0}", "UploadQueue"))));
+                    Notify?.Invoke(true, String.Format(rm_language.GetString("TextNotBadXml", CultureInfo.InvariantCulture), "UploadQueue"));
                 }
             }
             catch (Exception ex)
@@ -690,7 +689,7 @@ namespace dordeRa.Methods
         public void Job8(string localization, string Path, ResourceManager rm_language)
         {
             string Query;
-            string Query2 = "0";
+            string deleteBelowIndex = "0";
             // max(Index)+1 makes the later "<" delete include the 2000th record itself. For
             // example, if the lowest 2000 UserEvents span Index 5 to 9000, the result is 9001, and
             // all UserEvents with Index up to 9000 are removed.
@@ -704,7 +703,7 @@ namespace dordeRa.Methods
                     {
                         while (sqlReader.Read())
                         {
-                            Query2 = Convert.ToString(sqlReader[0]);
+                            deleteBelowIndex = Convert.ToString(sqlReader[0]);
                         }
                     }
 
@@ -714,14 +713,14 @@ namespace dordeRa.Methods
             }
             // When there are no UserEvents, max returns NULL. Convert.ToString turns a DBNull into
             // an empty string, and that is the case this check stops from reaching the delete.
-            if(Query2 != "NULL" && Query2 != "null" && Query2 != "")
+            if(deleteBelowIndex != "NULL" && deleteBelowIndex != "null" && deleteBelowIndex != "")
             {
                 Query = "DELETE FROM [UploadQueue] WHERE [Index] < @Index and type = 'UserEvent';";
                 using (SQLiteConnection sqlCon1 = new SQLiteConnection(SqlCeMethods.GetSQLiteConnectionString(Path)))
                 {
                     using (SQLiteCommand sqlCom1 = new SQLiteCommand(Query, sqlCon1))
                     {
-                        SQLiteParameter Index = new SQLiteParameter("@Index", Query2);
+                        SQLiteParameter Index = new SQLiteParameter("@Index", deleteBelowIndex);
                         sqlCom1.Parameters.Add(Index);
                         sqlCon1.Open();
                         sqlCom1.ExecuteNonQuery();
@@ -879,11 +878,11 @@ namespace dordeRa.Methods
             }
             if (Count > 0)
             {
-                Notify?.Invoke(true, String.Format(rm_language.GetString("TextDeleteBadXml", CultureInfo.InvariantCulture), (String.Format("{0}", "Entities")), Count));
+                Notify?.Invoke(true, String.Format(rm_language.GetString("TextDeleteBadXml", CultureInfo.InvariantCulture), "Entities", Count));
             }
             else
             {
-                Notify?.Invoke(true, String.Format(rm_language.GetString("TextNotBadXml", CultureInfo.InvariantCulture), (String.Format("{0}", "Entities"))));
+                Notify?.Invoke(true, String.Format(rm_language.GetString("TextNotBadXml", CultureInfo.InvariantCulture), "Entities"));
             }
             Query = "SELECT [Id], [Type], [Xml] FROM [FrontEntities]";
             List<EntityFront> FrontEntities = new List<EntityFront>();
@@ -931,11 +930,11 @@ namespace dordeRa.Methods
 
             if (Count1 > 0)
             {
-                Notify?.Invoke(true, String.Format(rm_language.GetString("TextDeleteBadXml", CultureInfo.InvariantCulture), (String.Format("{0}", "FrontEntities")), Count1));
+                Notify?.Invoke(true, String.Format(rm_language.GetString("TextDeleteBadXml", CultureInfo.InvariantCulture), "FrontEntities", Count1));
             }
             else
             {
-                Notify?.Invoke(true, String.Format(rm_language.GetString("TextNotBadXml", CultureInfo.InvariantCulture), (String.Format("{0}", "FrontEntities"))));
+                Notify?.Invoke(true, String.Format(rm_language.GetString("TextNotBadXml", CultureInfo.InvariantCulture), "FrontEntities"));
             }
         }
 
@@ -1151,8 +1150,6 @@ namespace dordeRa.Methods
         private static List<EntityOrderAndItem> GetItemsFromKitchenOrder(string xml)
         {
             List<EntityOrderAndItem> itemsInOneOrder = new List<EntityOrderAndItem>();
-            List<XmlNode> _itemsnodelist = new List<XmlNode>();
-            List<string> dublicates = new List<string>();
             try
             {
                 XmlDocument doc = new XmlDocument();
@@ -1163,7 +1160,7 @@ namespace dordeRa.Methods
                     idOrder = element.Attributes.GetNamedItem("eid");
                     foreach (XmlElement element1 in element)
                     {
-                        if ((element1.Name == "items"))
+                        if (element1.Name == "items")
                         {
                             foreach (XmlElement element3 in element1)
                             {
@@ -1268,7 +1265,7 @@ namespace dordeRa.Methods
             if (ordersFixed.Count > 0)
             {
                 Notify?.Invoke(true, string.Format(rm_language.GetString("FixedForIdenticalItemsInKitchenOrders", CultureInfo.InvariantCulture), ordersFixed.Count));
-                TelemetryNotify?.Invoke("FixedForIdenticalItemsInKitchenOrders", String.Format("{0}", ordersFixed.Count));
+                TelemetryNotify?.Invoke("FixedForIdenticalItemsInKitchenOrders", ordersFixed.Count.ToString());
             }
             else
             {
@@ -1282,7 +1279,6 @@ namespace dordeRa.Methods
         /// </summary>
         private EntityFront DeleteItemInKitchenOrder(EntityFront order, List<EntityOrderAndItem> itemsInDifferentKitchenOrders)
         {
-            EntityFront resultFixOrder = order;
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(order.getXml());
             var remove = new List<XmlElement>();
@@ -1353,10 +1349,9 @@ namespace dordeRa.Methods
                     }
                 }
             }
-            // resultFixOrder is the same object as order, so the caller's entity is changed in
-            // place as well as returned.
-            resultFixOrder.setXml(doc.OuterXml);
-            return resultFixOrder;
+            // The caller's entity is changed in place as well as returned.
+            order.setXml(doc.OuterXml);
+            return order;
         } 
         /// <summary>
         /// Finds orders, either delivery or common and not deleted, that hold the same item eid
@@ -1483,7 +1478,7 @@ namespace dordeRa.Methods
             if (ordersFixed.Count > 0)
             {
                 Notify?.Invoke(true, string.Format(rm_language.GetString("FixedTheOrderWhereIdenticalItemsInOneOrder", CultureInfo.InvariantCulture), ordersFixed.Count));
-                TelemetryNotify?.Invoke("FixedTheOrderWhereIdenticalItemsInOneOrder", String.Format("{0}", ordersFixed.Count));
+                TelemetryNotify?.Invoke("FixedTheOrderWhereIdenticalItemsInOneOrder", ordersFixed.Count.ToString());
             }
             else
             {
@@ -1599,7 +1594,7 @@ namespace dordeRa.Methods
             if (ordersFixed.Count > 0)
             {
                 Notify?.Invoke(true, string.Format(rm_language.GetString("FixedForIdenticalItemIdInDifferentOrders", CultureInfo.InvariantCulture), ordersFixed.Count));
-                TelemetryNotify?.Invoke("FixedForIdenticalItemIdInDifferentOrders", String.Format("{0}", ordersFixed.Count));
+                TelemetryNotify?.Invoke("FixedForIdenticalItemIdInDifferentOrders", ordersFixed.Count.ToString());
             }
             else
             {
@@ -1613,7 +1608,6 @@ namespace dordeRa.Methods
         /// </summary>
         private static EntityFront DeleteItemInOrder(EntityFront order, List<EntityOrderAndItem> itemsInDifferentOrders)
         {
-            EntityFront resultFixOrder = order;
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(order.getXml());
             var remove = new List<XmlElement>();
@@ -1662,8 +1656,8 @@ namespace dordeRa.Methods
                     }
                 }
             }
-            resultFixOrder.setXml(doc.OuterXml);
-            return resultFixOrder;
+            order.setXml(doc.OuterXml);
+            return order;
         } 
         /// <summary>
         /// Finds orders that list the same guest eid twice. Exists uses Contains on the guest id,
@@ -1788,7 +1782,7 @@ namespace dordeRa.Methods
             if (ordersFixed.Count > 0)
             {
                 Notify?.Invoke(true, string.Format(rm_language.GetString("FixedTheOrderWhereIdenticalGuestsInOneOrder", CultureInfo.InvariantCulture), ordersFixed.Count));
-                TelemetryNotify?.Invoke("FixedTheOrderWhereIdenticalGuestsInOneOrder", String.Format("{0}", ordersFixed.Count));
+                TelemetryNotify?.Invoke("FixedTheOrderWhereIdenticalGuestsInOneOrder", ordersFixed.Count.ToString());
             }
             else
             {
@@ -1872,7 +1866,7 @@ namespace dordeRa.Methods
                 {
                     invalidOrders.Add(order);
                     result = true;
-                    Notify?.Invoke(true, String.Format(rm_language.GetString("TextServiceSearch", CultureInfo.InvariantCulture), order.getId(), (count)));
+                    Notify?.Invoke(true, String.Format(rm_language.GetString("TextServiceSearch", CultureInfo.InvariantCulture), order.getId(), count));
                 }
             }
             if (result)
@@ -1970,7 +1964,7 @@ namespace dordeRa.Methods
             if (msg)
             {
                 Notify?.Invoke(true, rm_language.GetString("FixServiceFinish", CultureInfo.InvariantCulture));
-                TelemetryNotify?.Invoke("FixingTwoRunningServicesInOneOrder", String.Format("{0}", saved));
+                TelemetryNotify?.Invoke("FixingTwoRunningServicesInOneOrder", saved.ToString());
             }
             else
             {
@@ -1984,8 +1978,6 @@ namespace dordeRa.Methods
         private static List<EntityOrderAndItem> GetItemsFromOrder(string xml)
         {
             List<EntityOrderAndItem> itemsInOneOrder = new List<EntityOrderAndItem>();
-            List<XmlNode> _itemsnodelist = new List<XmlNode>();
-            List<string> dublicates = new List<string>();
             try
             {
                 XmlDocument doc = new XmlDocument();
@@ -1996,14 +1988,14 @@ namespace dordeRa.Methods
                     idOrder = temp.Attributes.GetNamedItem("eid");
                     foreach (XmlElement element in temp)
                     {
-                        if ((element.Name == "items"))
+                        if (element.Name == "items")
                         {
                             foreach (XmlElement Item in element)
                             {
                                 itemsInOneOrder.Add(new EntityOrderAndItem(idOrder.Value, Item.Attributes.GetNamedItem("eid").Value));
                                 foreach (XmlElement element1 in Item)
                                 {
-                                    if ((element1.Name == "choiceBindingEntries"))
+                                    if (element1.Name == "choiceBindingEntries")
                                     {
                                         foreach (XmlElement element2 in element1)
                                         {
@@ -2025,8 +2017,6 @@ namespace dordeRa.Methods
         private static List<EntityOrderAndItem> GetGuestsFromOrder(string xml)
         {
             List<EntityOrderAndItem> itemsInOneOrder = new List<EntityOrderAndItem>();
-            List<XmlNode> _itemsnodelist = new List<XmlNode>();
-            List<string> dublicates = new List<string>();
             try
             {
                 XmlDocument doc = new XmlDocument();
@@ -2037,7 +2027,7 @@ namespace dordeRa.Methods
                     idOrder = temp.Attributes.GetNamedItem("eid");
                     foreach (XmlElement element in temp)
                     {
-                        if ((element.Name == "guests"))
+                        if (element.Name == "guests")
                         {
                             foreach (XmlElement Item in element)
                             {
@@ -2056,7 +2046,6 @@ namespace dordeRa.Methods
         /// </summary>
         private static EntityFront FixEmptyItems(EntityFront order)
         {
-            EntityFront resultFixOrder = order;
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(order.getXml());
             var remove = new List<XmlElement>();
@@ -2096,8 +2085,8 @@ namespace dordeRa.Methods
                 }
             }
 
-            resultFixOrder.setXml(doc.OuterXml);
-            return resultFixOrder;
+            order.setXml(doc.OuterXml);
+            return order;
         }
 
         private void SearchDishDublicateGroupModifier(string localization, string Path, ResourceManager rm_language)
@@ -2263,7 +2252,7 @@ namespace dordeRa.Methods
             if (count > 0)
             {
                 Notify?.Invoke(true, String.Format(rm_language.GetString("FoundOrderDublicateGroupModifier", CultureInfo.InvariantCulture), count));
-                TelemetryNotify?.Invoke("FoundOrderDublicateGroupModifier", String.Format("{0}", count));
+                TelemetryNotify?.Invoke("FoundOrderDublicateGroupModifier", count.ToString());
             }
             else
             {
@@ -2385,7 +2374,7 @@ namespace dordeRa.Methods
                 if (count > 0)
                 {
                     Notify?.Invoke(true, String.Format(rm_language.GetString("FixProblemOrder", CultureInfo.InvariantCulture), count));
-                    TelemetryNotify?.Invoke("SearchingAndFixedForOrdersWithoutAWaiter", String.Format("{0}", count));
+                    TelemetryNotify?.Invoke("SearchingAndFixedForOrdersWithoutAWaiter", count.ToString());
                 }
                 else
                 {
@@ -2534,7 +2523,7 @@ namespace dordeRa.Methods
             if (count > 0)
             {
                 Notify?.Invoke(true, String.Format(rm_language.GetString("TheBrokenOrderFromTheBanquetWasFoundAndCorrected", CultureInfo.InvariantCulture), count));
-                TelemetryNotify?.Invoke("TheBrokenOrderFromTheBanquetWasFoundAndCorrected", String.Format("{0}", count));
+                TelemetryNotify?.Invoke("TheBrokenOrderFromTheBanquetWasFoundAndCorrected", count.ToString());
             }
             else
             {
@@ -2633,7 +2622,7 @@ namespace dordeRa.Methods
                         sqlCom.ExecuteNonQuery();
                     }
                     
-                    Notify?.Invoke(true, String.Format(rm_language.GetString("TextFinishJob15", CultureInfo.InvariantCulture),(count)));
+                    Notify?.Invoke(true, String.Format(rm_language.GetString("TextFinishJob15", CultureInfo.InvariantCulture), count));
                 }
             }
         }
