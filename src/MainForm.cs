@@ -14,9 +14,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
-using Application = System.Windows.Forms.Application;
-using MessageBox = System.Windows.Forms.MessageBox;
-using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 
 namespace dordeRa
 {
@@ -72,7 +69,7 @@ namespace dordeRa
             // This binds to the telemetry instance made above, so it must come after that line.
             fixMethods.TelemetryNotify += new FixMethods.Telemetry(telemetry.send_telemetry);
             //Проверка обновлений при запуске программы
-            System.Threading.Thread CheckUpdate = new System.Threading.Thread(UpdateVersion);
+            Thread CheckUpdate = new Thread(UpdateVersion);
             // The update check runs off the UI thread. Its notifications reach the log through
             // WriteLogs, which marshals them with Invoke.
             CheckUpdate.Start();
@@ -116,7 +113,6 @@ namespace dordeRa
         {
             DateTime dt = DateTime.Now;                                         //берем системное время
             String st = dt.ToString("T", DateTimeFormatInfo.InvariantInfo);       //и его форматируем в строку виде ЧЧ:мм:сс
-            st = dt.ToString("T", DateTimeFormatInfo.InvariantInfo);             //строка ЧЧ:мм:сс
 
             // Invoke also works when called from the UI thread, so one path serves both the worker
             // threads and the form. tagMessage is a resource key. GetString returns null for an
@@ -132,7 +128,6 @@ namespace dordeRa
         {
             DateTime dt = DateTime.Now;                                         //берем системное время
             String st = dt.ToString("T", DateTimeFormatInfo.InvariantInfo);       //и его форматируем в строку виде ЧЧ:мм:сс
-            st = dt.ToString("T", DateTimeFormatInfo.InvariantInfo);             //строка ЧЧ:мм:сс
 
             // Unlike WriteLogs, LogsText is already-translated text and is printed as given.
             if (AddTime)                                                                                                                                  //добавление времени к тексту логов, если AddTime true
@@ -202,7 +197,7 @@ namespace dordeRa
             // state left by another item would carry over, and the next press would open that
             // item's link.
             DiscriptionButton.Text = rm_language.GetString("DiscriptionButton", CultureInfo.InvariantCulture);
-            DiscriptionButton.BackColor = System.Drawing.SystemColors.Control;
+            DiscriptionButton.BackColor = SystemColors.Control;
         }
 
         //переключение локализации на русский
@@ -251,7 +246,7 @@ namespace dordeRa
             //вкладки правок
             TabFixBase.Text = rm_language.GetString("TabFixBase", CultureInfo.InvariantCulture);
             //текст метки
-            LabelPath.Text = rm_language.GetString("LabelPath", CultureInfo.InvariantCulture); ;
+            LabelPath.Text = rm_language.GetString("LabelPath", CultureInfo.InvariantCulture);
             //название группы выбора пути к базе
             GroupBoxPathBase.Text = rm_language.GetString("GroupBoxPathBase", CultureInfo.InvariantCulture);
             //вкладка вкладкой очереди
@@ -320,19 +315,17 @@ namespace dordeRa
             string pathFront = null;                                                                        //переменная полного пути к файлу
             // The filter text from the resources must be in the "description|pattern" form that
             // OpenFileDialog expects.
-            OpenFileDialog dialog = new OpenFileDialog
+            //диалог выбора файла
+            using (OpenFileDialog dialog_path = new OpenFileDialog
             {
                 //отображение фильтра
                 Filter = rm_language.GetString("FilterDialogSdf", CultureInfo.InvariantCulture)
-            };
-            //диалог выбора файла
-            using (OpenFileDialog dialog_path = dialog)
+            })
             {
                 //проверка на выбор файла
                 if (dialog_path.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     pathFront = dialog_path.FileName;                                       // полный путь к файлу
-                    string pathDir = Path.GetDirectoryName(dialog_path.FileName);           // путь к файлу без самого файла на конце
                 }
             }
             // Returns null on cancel. Assigning null to the text box clears it, and TextChanged
@@ -439,7 +432,7 @@ namespace dordeRa
                 //проверка добавления галочки на метод
                 foreach (int i in CheckedListBoxFixBase.CheckedIndices)
                 {
-                    if (CheckedListBoxFixBase.GetItemCheckState(i) == System.Windows.Forms.CheckState.Checked)
+                    if (CheckedListBoxFixBase.GetItemCheckState(i) == CheckState.Checked)
                     {
                         this.Invoke((MethodInvoker)(() => NameMethods = CheckedListBoxFixBase.Items[i].ToString()));  //берём название выбранного метода через безопасный кросс-тред
                     }
@@ -532,9 +525,7 @@ namespace dordeRa
                 }
             }
 
-            EntityMethod tempMethod = new EntityMethod();
-
-            tempMethod = GetDescritionMethod(indexListMethod);      //вывод в описание выбранного метода
+            EntityMethod tempMethod = GetDescritionMethod(indexListMethod);      //вывод в описание выбранного метода
             // The button's caption holds its state. At the default caption a press logs the
             // description, and if the method has a link, it switches to the open caption. At any
             // other caption a press opens the link and resets. ChangeUI, both ItemCheck handlers
@@ -568,7 +559,7 @@ namespace dordeRa
                 // through the shell; OpenLink hands it to xdg-open under Mono on Linux.
                 OpenLink(tempMethod.getUrlMethod());
                 DiscriptionButton.Text = rm_language.GetString("DiscriptionButton", CultureInfo.InvariantCulture);
-                DiscriptionButton.BackColor = System.Drawing.SystemColors.Control;
+                DiscriptionButton.BackColor = SystemColors.Control;
             }
         }
 
@@ -596,7 +587,7 @@ namespace dordeRa
                         // Invoke is synchronous, so the worker waits here until the dialog closes.
                         // The dialog is created on the UI thread with this form as owner. On
                         // cancel, tempsessionId stays null and Job1 still runs with it.
-                        this.Invoke((MethodInvoker)(() => { returnSessionId.Owner = (MainForm)this; if (returnSessionId.ShowDialog() == System.Windows.Forms.DialogResult.OK) tempsessionId = returnSessionId.TextBoxGetGUID.Text; }));
+                        this.Invoke((MethodInvoker)(() => { returnSessionId.Owner = this; if (returnSessionId.ShowDialog() == System.Windows.Forms.DialogResult.OK) tempsessionId = returnSessionId.TextBoxGetGUID.Text; }));
                         fixMethods.Job1(culture, new_PathDB, tempsessionId, rm_language);
                     }
                     break;
@@ -610,7 +601,7 @@ namespace dordeRa
                     string newDate = null;
                     using (FormChangeDate returnDates = new FormChangeDate(culture, rm_language))
                     {
-                        this.Invoke((MethodInvoker)(() => { returnDates.Owner = (MainForm)this; if (returnDates.ShowDialog() == System.Windows.Forms.DialogResult.OK) { oldDate = returnDates.TextBoxOldDate.Text; newDate = returnDates.TextBoxNewDate.Text; }; }));
+                        this.Invoke((MethodInvoker)(() => { returnDates.Owner = this; if (returnDates.ShowDialog() == System.Windows.Forms.DialogResult.OK) { oldDate = returnDates.TextBoxOldDate.Text; newDate = returnDates.TextBoxNewDate.Text; } }));
                         fixMethods.Job3(culture, new_PathDB, oldDate, newDate, rm_language);
                     }
                     break;
@@ -623,7 +614,7 @@ namespace dordeRa
                         // The dialog values are cut at the first comma or dot, so "12.5" becomes
                         // "12" and "3,0" becomes "3". Empty text stays "". If the dialog is
                         // cancelled, both values stay null and Job4 is still called.
-                        this.Invoke((MethodInvoker)(() => { returnNumbers.Owner = (MainForm)this; if (returnNumbers.ShowDialog() == System.Windows.Forms.DialogResult.OK) { oldNumber = returnNumbers.TextBoxOldNumber.Text; newNumber = returnNumbers.TextBoxNewNumber.Text; string[] returnOldNumber = oldNumber.Split(new char[] { ',', '.' }); oldNumber = returnOldNumber[0]; string[] returnNewNumber = newNumber.Split(new char[] { ',', '.' }); newNumber = returnNewNumber[0]; }; }));
+                        this.Invoke((MethodInvoker)(() => { returnNumbers.Owner = this; if (returnNumbers.ShowDialog() == System.Windows.Forms.DialogResult.OK) { oldNumber = returnNumbers.TextBoxOldNumber.Text; newNumber = returnNumbers.TextBoxNewNumber.Text; string[] returnOldNumber = oldNumber.Split(new char[] { ',', '.' }); oldNumber = returnOldNumber[0]; string[] returnNewNumber = newNumber.Split(new char[] { ',', '.' }); newNumber = returnNewNumber[0]; } }));
                         fixMethods.Job4(culture, new_PathDB, oldNumber, newNumber, rm_language);
                     }
                     break;
@@ -648,7 +639,7 @@ namespace dordeRa
                     string OldDB = null;
                     using (FormGetPathOldDB returnOldDB = new FormGetPathOldDB(culture, rm_language))
                     {
-                        this.Invoke((MethodInvoker)(() => { returnOldDB.Owner = (MainForm)this; if (returnOldDB.ShowDialog() == System.Windows.Forms.DialogResult.OK) { OldDB = returnOldDB.TextBoxGetPath.Text; }; }));
+                        this.Invoke((MethodInvoker)(() => { returnOldDB.Owner = this; if (returnOldDB.ShowDialog() == System.Windows.Forms.DialogResult.OK) { OldDB = returnOldDB.TextBoxGetPath.Text; } }));
                     }
                     // The path is read before the dialog is disposed. If it was cancelled, OldDB
                     // is null and Job9 still runs.
@@ -673,7 +664,7 @@ namespace dordeRa
                     {
                         // A non-numeric length makes Convert.ToInt32 throw inside Invoke. Invoke
                         // rethrows it on the worker thread, where Fixupload's catch logs it.
-                        this.Invoke((MethodInvoker)(() => { returnTagAndLength.Owner = this.Owner; if (returnTagAndLength.ShowDialog() == System.Windows.Forms.DialogResult.OK) { tag = returnTagAndLength.textBoxTag.Text; length = Convert.ToInt32(returnTagAndLength.textBoxLength.Text); }; }));
+                        this.Invoke((MethodInvoker)(() => { returnTagAndLength.Owner = this.Owner; if (returnTagAndLength.ShowDialog() == System.Windows.Forms.DialogResult.OK) { tag = returnTagAndLength.textBoxTag.Text; length = Convert.ToInt32(returnTagAndLength.textBoxLength.Text); } }));
                     }
                     // Job13 runs only with a non-empty tag. A cancelled dialog leaves tag as "",
                     // so the default length of 1000 is then never used.
@@ -707,7 +698,7 @@ namespace dordeRa
             }
 
             DiscriptionButton.Text = rm_language.GetString("DiscriptionButton", CultureInfo.InvariantCulture);
-            DiscriptionButton.BackColor = System.Drawing.SystemColors.Control;
+            DiscriptionButton.BackColor = SystemColors.Control;
         }
 
         //смена вкладок с разрешением запуска фиксов только при выбранном правильном пути приложения. Чекбокс активируется только при корректном выборе пути и локализации данных SqlCe
@@ -734,7 +725,7 @@ namespace dordeRa
         private void TabControlFixs_SelectedIndexChanged(object sender, EventArgs e)
         {
             DiscriptionButton.Text = rm_language.GetString("DiscriptionButton", CultureInfo.InvariantCulture);
-            DiscriptionButton.BackColor = System.Drawing.SystemColors.Control;
+            DiscriptionButton.BackColor = SystemColors.Control;
         }
 
         //открываем страницу о программе
